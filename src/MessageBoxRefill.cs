@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class MessageBoxRefill : BaseTileScript {
+
+	public UILabel MessageTitleLabel;
+	public UILabel MessageContent;
+	public GameObject ExitButton;
+	public GameObject ContinueButton;
+	public GameObject ContinueInAppButton;
+	public GameObject PopUpTurrent;
+	public GameObject Turret1;
+	public GameObject Turret2;
+	public GameObject Turret3;
+	public GameObject Turret1E;
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		int tempPlayerHealthProfile = PlayerPrefs.GetInt("healthCountP");
+	}
+
+	public void OnContinueClicked(){
+		PlayerPrefs.SetInt("healthCountP", 5);
+
+		PopUpTurrent.SetActive(false);
+	}
+
+	public void OnContinueInAPPClicked(){
+		NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab (6));
+	}
+
+	void OnExitPopupClicked (){
+		PopUpTurrent.SetActive(false);
+	}
+}

@@ -1,0 +1,94 @@
+using UnityEngine;
+
+
+public class MessageTurretRefill : BaseTileScript
+{
+    public UILabel MessageTitleLabel;
+
+    public UILabel MessageContent;
+    public GameObject ExitButton;
+    public GameObject ContinueButton;
+    public GameObject ContinueInAppButton;
+    public GameObject PopUpTurrentAttack;
+    private int armorValueMax;
+    public GameObject CoinValueLabel;
+    public GameObject GemsValueLabel;
+    int CoinValue, GemsValue;
+    public GameObject InAppPopUp;
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+        if(PlayerPrefs.GetInt("OnDrag") == 1)
+        {
+            GameAppManagerInstance.IsWorldDragging = false;
+        }
+
+        armorValueMax = PlayerPrefs.GetInt("armorValueMax") - PlayerPrefs.GetInt("Armor");
+        print(armorValueMax + "armorValueMax");
+      CoinValue = armorValueMax * 50;
+      GemsValue = armorValueMax / 8;
+        print("" + CoinValue + "CoinValue" + GemsValue + "GemsValue");
+        GameAppManagerInstance.UpdateGameStats();
+        CoinValueLabel.GetComponent<UILabel>().text = CoinValue.ToString() + " Coins";
+        GemsValueLabel.GetComponent<UILabel>().text = GemsValue.ToString() + " Gems";
+    }
+
+    public void OnContinueClickedCoins()
+    {
+        if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= CoinValue)
+        {
+            print("2nd purchase");
+            GameAppManagerInstance.UpdateGameStats();
+            GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins -= CoinValue;
+            armorValueMax = PlayerPrefs.GetInt("armorValueMax"); 
+            PlayerPrefs.SetInt("Armor", armorValueMax); 
+            int armor = PlayerPrefs.GetInt("Armor");
+            
+            print(PlayerPrefs.GetInt("Armor") + "armor");
+            print(PlayerPrefs.GetInt("armorValueMax") + "armorValueMax");
+            PopUpTurrentAttack.SetActive(false);
+        }
+        else
+        {
+            NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+        }
+    }
+
+    public void OnContinueClickedGems()
+    {
+        if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= GemsValue)
+        {
+            print("2nd purchase");
+            GameAppManagerInstance.UpdateGameStats();
+            GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds -= GemsValue;
+            armorValueMax = PlayerPrefs.GetInt("armorValueMax"); 
+            PlayerPrefs.SetInt("Armor", armorValueMax); 
+            int armor = PlayerPrefs.GetInt("Armor");
+           
+            print(PlayerPrefs.GetInt("Armor") + "armor");
+            print(PlayerPrefs.GetInt("armorValueMax") + "armorValueMax");
+            PopUpTurrentAttack.SetActive(false);
+        }
+        else
+        {
+            NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+        }
+    }
+
+    public void OnContinueInAPPClicked()
+    {
+        NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+    }
+
+    void OnExitPopupClicked()
+    {
+        PlayerPrefs.SetInt("AttackPopUpRestart", 0);
+        PopUpTurrentAttack.SetActive(false);
+    }
+}

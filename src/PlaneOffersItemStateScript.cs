@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class PlaneOffersItemStateScript
+{
+    public string OrderName = "Chinese Triads";
+
+    string[] OrderNameList = new string[]
+    {
+        "Chinese Triads",
+        "Uncle sam",
+        "AI cappuccino",
+        "Mr. Sosa",
+        "Russian Maffia",
+    };
+
+    public PlaneOfferItemState CurrentStateIndex;
+    public int PlaneOfferDataListIndex;
+    public double startTime;
+
+    public PlaneOffersItemStateScript()
+    {
+    }
+
+    public PlaneOffersItemStateScript(PlaneOfferItemState index1, int index2, double initTime)
+    {
+        CurrentStateIndex = index1;
+        PlaneOfferDataListIndex = index2;
+        startTime = initTime;
+        OrderName = OrderNameList[Random.Range(0, OrderNameList.Length)];
+    }
+
+    internal bool IsOrderable()
+    {
+        bool isFilled = true;
+        if (CurrentStateIndex == PlaneOfferItemState.BEFORE_FILLING)
+        {
+            //플레인 오더 개별 데이터를 받아서
+            var planeOfferIndividualData = GameAppManagerScript.Instance.GameInventoryManager.PlaneOffersList[PlaneOfferDataListIndex];
+            for (int i = 0; i < planeOfferIndividualData.PlaneOffersInfoList.Count; i++)
+            {
+                if (planeOfferIndividualData.PlaneOffersInfoList[i].ItemAmount > GameAppManagerScript.Instance.GamePlayerManager.PlayerInventoryList[planeOfferIndividualData.PlaneOffersInfoList[i].StorageBarnIndex].ItemAmount)
+                {
+                    isFilled = false;
+                    break;
+                }
+            }
+        }
+        else
+        {
+            isFilled = false;
+        }
+        return isFilled;
+    }
+
+    internal int GetNeededDiamondItemAmount()
+    {
+        int totalDiamondCastAmount = 0;
+        if (CurrentStateIndex == PlaneOfferItemState.BEFORE_FILLING)
+        {
+            var planeOfferIndividualData = GameAppManagerScript.Instance.GameInventoryManager.PlaneOffersList[PlaneOfferDataListIndex];
+            for (int i = 0; i < planeOfferIndividualData.PlaneOffersInfoList.Count; i++)
+            {
+                if (planeOfferIndividualData.PlaneOffersInfoList[i].ItemAmount > GameAppManagerScript.Instance.GamePlayerManager.PlayerInventoryList[planeOfferIndividualData.PlaneOffersInfoList[i].StorageBarnIndex].ItemAmount)
+                {
+                    int itemShortAmount = planeOfferIndividualData.PlaneOffersInfoList[i].ItemAmount - GameAppManagerScript.Instance.GamePlayerManager.PlayerInventoryList[planeOfferIndividualData.PlaneOffersInfoList[i].StorageBarnIndex].ItemAmount;
+                    totalDiamondCastAmount += itemShortAmount / 10 + 1;
+                }
+            }
+        }
+        return totalDiamondCastAmount;
+    }
+}

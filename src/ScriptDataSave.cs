@@ -1,0 +1,77 @@
+/*
+ * Reads and rewrites harvest pod state kept as JSON files in the streaming assets folder, using
+ * JsonUtility. Awake reads the default HarvestJ.json. SaveDataHarvest loads the file numbered by
+ * ID, overwrites the name, pod state and selected pod, and writes the file back pretty-printed.
+ */
+using System.IO;
+using UnityEngine;
+
+public class ScriptDataSave : MonoBehaviour
+{
+    //Harvest
+    private string filePathH;
+    private string jsonStringH;
+    
+    void Awake()
+    {
+        //Harvest
+        filePathH = Application.streamingAssetsPath + "/HarvestJ.json";
+        jsonStringH = File.ReadAllText(filePathH);
+
+        
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    public void SaveDataHarvest(int IDNumber, string incName, int incState, int incPodSelected)
+    {
+        string theIDNumber = IDNumber.ToString();    
+        // An ID of 3 gives HarvestJ3.json; the file must already exist, because ReadAllText throws
+        // instead of creating it.
+        string incFilePath = "/HarvestJ" + theIDNumber + ".json";
+
+        filePathH = Application.streamingAssetsPath + incFilePath;
+        jsonStringH = File.ReadAllText(filePathH);
+
+        HarvestData savedHarvestData = JsonUtility.FromJson<HarvestData>(jsonStringH);
+
+        savedHarvestData.Name = incName;
+        savedHarvestData.PodState = incState;
+        savedHarvestData.PodSelected = incPodSelected;
+
+        string json = JsonUtility.ToJson(savedHarvestData, true);
+        File.WriteAllText(filePathH, json);
+
+    }
+
+    public void LoadMissionsHarvestMultiple(int PodId, string nameN, string descN)
+    {
+        // filePathH holds whichever path was set last, either the default from Awake or the most
+        // recent save.
+        if (File.Exists(filePathH))
+        {
+            filePathH = Application.streamingAssetsPath + "/HarvestJ.json";
+            jsonStringH = File.ReadAllText(filePathH);
+            HarvestData harvestData = JsonUtility.FromJson<HarvestData>(jsonStringH);
+        }
+        else
+        {
+            print("path does not exsist");
+        }
+    }
+    
+    /// <summary>
+    /// The field names must match the JSON keys for JsonUtility to fill them; keys with no matching
+    /// field are ignored.
+    /// </summary>
+    [System.Serializable]
+    public class HarvestData
+    {
+        public string Name;
+        public int PodState;
+        public int PodSelected;
+    }
+}

@@ -32,7 +32,7 @@ public class PlaneOffersItemStateScript
     internal bool IsOrderable()
     {
         bool isFilled = true;
-        if (CurrentStateIndex == PlaneOfferItemState.BEFORE_FILLING)
+        if (CurrentStateIndex == PlaneOfferItemState.POIS_ORDER_ENABLE)
         {
             //플레인 오더 개별 데이터를 받아서
             var planeOfferIndividualData = GameAppManagerScript.Instance.GameInventoryManager.PlaneOffersList[PlaneOfferDataListIndex];
@@ -55,7 +55,7 @@ public class PlaneOffersItemStateScript
     internal int GetNeededDiamondItemAmount()
     {
         int totalDiamondCastAmount = 0;
-        if (CurrentStateIndex == PlaneOfferItemState.BEFORE_FILLING)
+        if (CurrentStateIndex == PlaneOfferItemState.POIS_ORDER_ENABLE)
         {
             var planeOfferIndividualData = GameAppManagerScript.Instance.GameInventoryManager.PlaneOffersList[PlaneOfferDataListIndex];
             for (int i = 0; i < planeOfferIndividualData.PlaneOffersInfoList.Count; i++)

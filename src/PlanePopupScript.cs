@@ -157,7 +157,7 @@ public class PlanePopupScript : BasePopupScript {
 		}
 		
 		//If it's ready to be ordered
-        if (PlaneNoteButtonsList[CurrentNoteIndex].ItemState == PlaneOfferItemState.POIS_ORDER)
+        if (PlaneNoteButtonsList[CurrentNoteIndex].ItemState == PlaneOfferItemState.POIS_ORDER_ENABLE)
         {
 			//Go to PlaneOffersStateList list and retrieve the correct index for the PlanOffer
 			PlaneOffersItemStateScript offerState = GameAppManagerScript.Instance.GameInventoryManager.PlaneOffersStateList[CurrentNoteIndex];

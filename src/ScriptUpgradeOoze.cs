@@ -150,7 +150,7 @@ public class ScriptUpgradeOoze : BasePopupScript {
 			{
 				
 				NGUITools.AddChild(GameAppManagerInstance.PopupBase,
-				                   GameAppManagerInstance.GetPopupPrefab((int)PopupType.Store));
+				                   GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 			}
 		}
 		
@@ -192,7 +192,7 @@ public class ScriptUpgradeOoze : BasePopupScript {
 		{
 			
 			NGUITools.AddChild(GameAppManagerInstance.PopupBase,
-			                   GameAppManagerInstance.GetPopupPrefab((int)PopupType.Store));
+			                   GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 		}
 		
 		//send msg which will update which cola materil mesh uses

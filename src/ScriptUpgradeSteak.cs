@@ -140,7 +140,7 @@ public class ScriptUpgradeSteak : BasePopupScript
             }
             else
             {
-                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)ScriptBasePopup.POPUP.PURCHASE_POWERUPS));
+                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
             }
         }
         
@@ -173,7 +173,7 @@ public class ScriptUpgradeSteak : BasePopupScript
         }
         else
         {
-            NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)ScriptBasePopup.POPUP.PURCHASE_POWERUPS));
+            NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
         }
 
     }

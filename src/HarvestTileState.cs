@@ -1,0 +1,6 @@
+public enum HarvestTileState
+{
+    HTS_EMPTY,
+    HTS_OCCUPIED,
+    HTS_CROPREADY
+}

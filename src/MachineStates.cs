@@ -1,0 +1,5 @@
+public enum MachineStates
+{
+    MS_IDLE,
+    MS_MOVE
+}

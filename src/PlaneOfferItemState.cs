@@ -1,0 +1,5 @@
+public enum PlaneOfferItemState
+{
+    POIS_ORDER_ENABLE,
+    POIS_TIMER
+}

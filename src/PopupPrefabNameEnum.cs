@@ -1,0 +1,5 @@
+// Indices into GameAppManagerScript's popup prefab list
+public enum PopupPrefabNameEnum
+{
+    NeedDiamondPopupPrefab = 6
+}

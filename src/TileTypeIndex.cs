@@ -1,0 +1,5 @@
+public enum TileTypeIndex
+{
+    TI_HARVEST,
+    TI_MACHINE
+}

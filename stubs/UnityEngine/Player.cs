@@ -1,0 +1,168 @@
+// Stand-in for the device's touch screen and display: the typed commands of the host (tap, drag,
+// swipe, pinch, wait, show, quit) are delivered here as NGUI's camera, EasyTouch and uGUI would
+// deliver touches, and the screen is printed as text. Tests call the same code.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public static class Player
+    {
+        // Loads the first scene, as the engine does at start.
+        public static void Start(string firstScene)
+        {
+            Engine.LoadScene(firstScene);
+            Engine.Frame();
+        }
+
+        // Runs one typed command; false once the program should end.
+        public static bool Execute(string line, TextWriter output)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return !Engine.QuitRequested;
+            try
+            {
+                switch (words[0])
+                {
+                    case "tap": Tap(Find(words, 1)); break;
+                    case "drag": Drag(Find(words, 1), Find(words, 2)); break;
+                    case "swipe": Swipe(Find(words, 1), float.Parse(words[2], CultureInfo.InvariantCulture)); break;
+                    case "pinch": Pinch(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
+                    case "wait": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); return !Engine.QuitRequested;
+                    case "show": Show(output); return true;
+                    case "quit": return false;
+                    default: throw new ArgumentException("unknown command " + words[0]);
+                }
+            }
+            catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+            {
+                output.WriteLine("error: " + e.Message);
+            }
+            Engine.Frame();
+            return !Engine.QuitRequested;
+        }
+
+        // The active object with that name or path ending; the newest one (the topmost popup) first.
+        public static GameObject Find(string nameOrPath)
+        {
+            string[] parts = nameOrPath.Split('/');
+            for (int i = Engine.Objects.Count - 1; i >= 0; i--)
+            {
+                GameObject go = Engine.Objects[i];
+                if (!go.activeInHierarchy) continue;
+                Transform t = go.transform;
+                int p = parts.Length - 1;
+                while (p >= 0 && t != null && t.gameObject.name == parts[p]) { p--; t = t.parent; }
+                if (p < 0) return go;
+            }
+            return null;
+        }
+
+        static GameObject Find(string[] words, int index)
+        {
+            if (words.Length <= index) throw new ArgumentException("missing name");
+            GameObject go = Find(words[index]);
+            if (go == null) throw new ArgumentException("no active object " + words[index]);
+            return go;
+        }
+
+        static void CheckTouchable(GameObject go)
+        {
+            Collider[] colliders = go.GetComponents<Collider>();
+            UIButton button = go.GetComponent<UIButton>();
+            if ((colliders.Length > 0 && colliders.All(c => !c.enabled)) || (button != null && !button.isEnabled))
+                throw new ArgumentException(go.name + " can't be touched");
+        }
+
+        public static void Tap(GameObject go)
+        {
+            CheckTouchable(go);
+            Gesture gesture = new Gesture { pickObject = go, position = go.transform.position };
+            EasyTouch.RaiseTouchStart(gesture);
+            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            EasyTouch.RaiseTouchDown(gesture);
+            if (go == null) return;
+            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            if (go == null) return;
+            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            if (go == null) return;
+            foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>())
+                if (((Behaviour)h).enabled) h.OnPointerClick(new PointerEventData { pointerPress = go });
+            EasyTouch.RaiseTouchUp(gesture);
+        }
+
+        public static void Drag(GameObject go, GameObject onto)
+        {
+            CheckTouchable(go);
+            Gesture gesture = new Gesture { pickObject = go, position = go.transform.position };
+            PointerEventData data = new PointerEventData { pointerPress = go };
+            EasyTouch.RaiseTouchStart(gesture);
+            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            EasyTouch.RaiseDragStart(gesture);
+            foreach (IBeginDragHandler h in go.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
+            Engine.Frame();
+            Vector3 delta = onto.transform.position - go.transform.position;
+            go.SendMessage("OnDrag", (Vector2)delta, SendMessageOptions.DontRequireReceiver);
+            gesture.position = onto.transform.position;
+            EasyTouch.RaiseDrag(gesture);
+            foreach (IDragHandler h in go.GetComponents<IDragHandler>()) h.OnDrag(data);
+            Collider mine = go.GetComponent<Collider>(), theirs = onto.GetComponent<Collider>();
+            onto.SendMessage("OnTriggerEnter", mine, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnTriggerEnter", theirs, SendMessageOptions.DontRequireReceiver);
+            onto.SendMessage("OnTriggerStay", mine, SendMessageOptions.DontRequireReceiver);
+            Engine.Frame();
+            foreach (IEndDragHandler h in go.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
+            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            EasyTouch.RaiseDragEnd(gesture);
+            EasyTouch.RaiseTouchUp(gesture);
+        }
+
+        public static void Swipe(GameObject go, float angle)
+        {
+            Gesture gesture = new Gesture { pickObject = go, position = go.transform.position, swipeAngle = angle };
+            EasyTouch.RaiseTouchStart(gesture);
+            EasyTouch.RaiseDragStart(gesture);
+            EasyTouch.RaiseDrag(gesture);
+            EasyTouch.RaiseDragEnd(gesture);
+            EasyTouch.RaiseTouchUp(gesture);
+        }
+
+        public static void Pinch(float delta)
+        {
+            EasyTouch.RaisePinch(new Gesture { deltaPinch = delta, actionTime = 0 });
+        }
+
+        // The screen as text: each active object with a label, text or sprite, indented by depth.
+        public static void Show(TextWriter output)
+        {
+            foreach (GameObject root in Engine.Objects.Where(g => g.transform.parent == null && g.activeInHierarchy).ToList())
+                Show(root.transform, 0, output);
+        }
+
+        static void Show(Transform t, int depth, TextWriter output)
+        {
+            if (!t.gameObject.activeInHierarchy) return;
+            string shown = Describe(t.gameObject);
+            if (shown != null) output.WriteLine(new string(' ', depth * 2) + t.gameObject.name + shown);
+            foreach (Transform child in t.children.ToList()) Show(child, shown != null ? depth + 1 : depth, output);
+        }
+
+        static string Describe(GameObject go)
+        {
+            string shown = null;
+            foreach (Component c in go.components)
+            {
+                if (c is UIWidget w && (!w.enabled || w.alpha <= 0.01f)) continue;
+                if (c is UILabel label) shown += " \"" + label.text.Replace("\n", "\\n") + "\"";
+                else if (c is UISprite sprite) shown += " [" + sprite.spriteName + "]";
+                else if (c is Text text && text.enabled) shown += " \"" + text.text.Replace("\n", "\\n") + "\"";
+                else if (c is Image image && image.enabled) shown += " [" + (image.sprite != null ? image.sprite.name : "image") + "]";
+            }
+            return shown;
+        }
+    }
+}

@@ -68,6 +68,12 @@ public class GameAppManagerScript : MonoBehaviour {
         LoadGameData();
     }
 
+    void Start()
+    {
+        // The loading scene goes on to the tutorial until it is done, then to the game
+        Application.LoadLevel(PlayerPrefs.GetInt("TutorialDone") == 1 ? "3_GameScene" : "TutorialScene");
+    }
+
     void LoadGameData()
     {
         // Install data

@@ -204,7 +204,7 @@ public class GameInventoryManagerScript : MonoBehaviour {
 		//Textasset method usefull and simple
 		//and work in all build platform 
 		//and load(text/csv/json/byte etc)
-		TextAsset textAsset = (TextAsset)Resources.Load(CropInventoryDataFileName + ".txt", typeof(TextAsset));
+		TextAsset textAsset = (TextAsset)Resources.Load(CropInventoryDataFileName, typeof(TextAsset));
 
 		if(textAsset != null)
 		{
@@ -331,7 +331,7 @@ public class GameInventoryManagerScript : MonoBehaviour {
 		//Textasset method usefull and simple
 		//and work in all build platform 
 		//and load(text/csv/json/byte etc)
-		TextAsset textAsset = (TextAsset)Resources.Load(MachineInventoryDataFileName + ".txt", typeof(TextAsset));
+		TextAsset textAsset = (TextAsset)Resources.Load(MachineInventoryDataFileName, typeof(TextAsset));
 
 		if(textAsset != null)
 		{
@@ -446,7 +446,7 @@ public class GameInventoryManagerScript : MonoBehaviour {
 		//Textasset method usefull and simple
 		//and work in all build platform 
 		//and load(text/csv/json/byte etc)
-		TextAsset textAsset = (TextAsset)Resources.Load(CustomerInventoryDataFileName + ".txt", typeof(TextAsset));
+		TextAsset textAsset = (TextAsset)Resources.Load(CustomerInventoryDataFileName, typeof(TextAsset));
 
 		if(textAsset != null)
 		{
@@ -569,7 +569,7 @@ public class GameInventoryManagerScript : MonoBehaviour {
 		//Textasset method usefull and simple
 		//and work in all build platform 
 		//and load(text/csv/json/byte etc)
-		TextAsset textAsset = (TextAsset)Resources.Load(CustomerOffersDataFileName + ".txt", typeof(TextAsset));
+		TextAsset textAsset = (TextAsset)Resources.Load(CustomerOffersDataFileName, typeof(TextAsset));
 
 		//Load json readed from txt.file to list
 		CustomerOffersList = new  List<CustomerOffersDataScript>(JsonReader.Deserialize<CustomerOffersDataScript[]>(textAsset.text));
@@ -697,7 +697,7 @@ public class GameInventoryManagerScript : MonoBehaviour {
 		//Textasset method usefull and simple
 		//and work in all build platform 
 		//and load(text/csv/json/byte etc)
-		TextAsset textAsset = (TextAsset)Resources.Load(PlaneOffersDataFileName + ".txt", typeof(TextAsset));
+		TextAsset textAsset = (TextAsset)Resources.Load(PlaneOffersDataFileName, typeof(TextAsset));
 
 		//Load json readed from txt.file to list
 		PlaneOffersList = new  List<PlaneOffersItemDataScript>(JsonReader.Deserialize<PlaneOffersItemDataScript[]>(textAsset.text));

@@ -56,6 +56,7 @@ public class HarvestFieldScript : BaseTileScript
 
 	private void Start()
 	{
+		UpgradeTileState();
 	}
 
 	public void OnHarvestFieldClicked(GameObject buttonObject)

@@ -7,5 +7,10 @@ public static class GameScenes
 
     public static void Register()
     {
+        Engine.RegisterScene("1_SplashScene", SplashScene.Build);
+        Engine.RegisterScene("2_CinematicScene", CinematicScene.Build);
+        Engine.RegisterScene("LoadingScene", LoadingScene.Build);
+        Engine.RegisterScene("TutorialScene", TutorialScene.Build);
+        Engine.RegisterScene("3_GameScene", GameScene.Build);
     }
 }

@@ -46,20 +46,23 @@ namespace UnityEngine
             return !Engine.QuitRequested;
         }
 
-        // The active object with that name or path ending; the newest one (the topmost popup) first.
+        // The active object with that name or path ending: the newest one (the topmost popup), or
+        // with NAME#N the N-th one in the order they were made.
         public static GameObject Find(string nameOrPath)
         {
-            string[] parts = nameOrPath.Split('/');
-            for (int i = Engine.Objects.Count - 1; i >= 0; i--)
-            {
-                GameObject go = Engine.Objects[i];
-                if (!go.activeInHierarchy) continue;
-                Transform t = go.transform;
-                int p = parts.Length - 1;
-                while (p >= 0 && t != null && t.gameObject.name == parts[p]) { p--; t = t.parent; }
-                if (p < 0) return go;
-            }
-            return null;
+            string[] split = nameOrPath.Split('#');
+            string[] parts = split[0].Split('/');
+            GameObject[] found = Engine.Objects.Where(go => go.activeInHierarchy && Matches(go.transform, parts)).ToArray();
+            if (split.Length == 1) return found.LastOrDefault();
+            int n = int.Parse(split[1]);
+            return n >= 1 && n <= found.Length ? found[n - 1] : null;
+        }
+
+        static bool Matches(Transform t, string[] parts)
+        {
+            int p = parts.Length - 1;
+            while (p >= 0 && t != null && t.gameObject.name == parts[p]) { p--; t = t.parent; }
+            return p < 0;
         }
 
         static GameObject Find(string[] words, int index)

@@ -1,0 +1,242 @@
+using System.Collections.Generic;
+using UnityEngine;
+using static SceneBuilderScript;
+
+// 3_GameScene: the world (machines, fields, plane, customer, scenery) and the HUD
+public static class GameScene
+{
+    public static void Build()
+    {
+        GameAppManagerScript app = GameAppManagerScript.Instance;
+        GameObject root = Child(null, "UI Root");
+        root.AddComponent<UIRoot>();
+
+        GameObject popupBase = Child(root, "PopupBase");
+        app.PopupBase = popupBase;
+        app.AtlasList = new List<UIAtlas> { Child(root, "GameAtlas").AddComponent<UIAtlas>() };
+        app.MachineTilesList.Clear();
+
+        GameObject world = BuildWorld(root, popupBase);
+        app.PopupPrefabList = GamePopups.Build(world.GetComponent<GameWorldScript>());
+        BuildHUD(root, popupBase, world);
+
+        // The sickle shown on a ready plot, dragged over the plots to harvest them
+        UISprite sickle = Sprite(root, "SickleItemPrefab", "icon_sickle", false);
+        sickle.gameObject.AddComponent<BoxCollider>();
+        sickle.gameObject.AddComponent<SickleItemScript>();
+        app.SickleObject = sickle.gameObject;
+
+        // The diamond speed-up button of a growing plot; the plot makes itself its target
+        GameObject speedUp = Button(root, "DiamondSpeedUpButton", null, "OnDiamondSpeedUpClicked", false);
+        TweenPosition(speedUp, new Vector3(0, -400, 0), new Vector3(0, -300, 0), 0.3f);
+        Label(speedUp, "Label");
+        app.DiamondSpeedUpButton = speedUp;
+
+        Child(root, "PushNotification").AddComponent<ScriptPushNotification>();
+    }
+
+    static GameObject BuildWorld(GameObject root, GameObject popupBase)
+    {
+        GameAppManagerScript app = GameAppManagerScript.Instance;
+        GameObject world = Child(root, "World");
+        GameWorldScript worldScript = world.AddComponent<GameWorldScript>();
+        worldScript.GameWorldPanel = world.AddComponent<UIPanel>();
+        worldScript.GameWorldCamera = Child(world, "WorldCamera").AddComponent<Camera>();
+        worldScript.WorldScrollView = Child(world, "WorldScrollView").AddComponent<UIScrollView>();
+        worldScript.WorldScrollViewPanel = worldScript.WorldScrollView.gameObject.AddComponent<UIPanel>();
+        worldScript.WorldScrollViewCollider = Child(world, "WorldScrollViewCollider");
+        worldScript.WorldScrollViewBoxCollider = worldScript.WorldScrollViewCollider.AddComponent<BoxCollider>();
+        worldScript.WorldBase = Child(world, "WorldBase");
+        worldScript.GameWorldBase = worldScript.WorldBase;
+        worldScript.GrassLayer = Sprite(worldScript.WorldBase, "GrassLayer", "grass");
+        worldScript.MachineLayer = Child(worldScript.WorldBase, "MachineLayer");
+        worldScript.PopupBase = popupBase;
+        worldScript.MachineTilePrefab = MachineTilePrefab();
+
+        GameObject harvestLayer = Child(worldScript.WorldBase, "HarvestLayer");
+        GameObject harvestTilePrefab = HarvestTilePrefab();
+        int fieldCount = app.GameInventoryManager.HarvestFieldInventoryItemList.Count;
+        for (int i = 0; i < fieldCount; i++)
+        {
+            HarvestField(harvestLayer, harvestTilePrefab, i, 7 + i);
+        }
+
+        GameObject sceneryLayer = Child(worldScript.WorldBase, "SceneryLayer");
+        for (int i = 0; i < 3; i++)
+        {
+            Loop<TreeTileScript>(sceneryLayer, "Tree" + (i + 1), "tree_", 3);
+        }
+        Loop<PlayerTileScript>(sceneryLayer, "PlayerTile", "player_", 4);
+        return world;
+    }
+
+    // A scenery tile that loops through its sprites
+    static T Loop<T>(GameObject parent, string name, string spritePrefix, int count) where T : BaseTileScript
+    {
+        UISprite sprite = Sprite(parent, name, spritePrefix + "1");
+        T tile = sprite.gameObject.AddComponent<T>();
+        for (int i = 1; i <= count; i++)
+        {
+            tile.TileStateList.Add(new GameWorldItemStateScript(new SpriteItemDataScript(spritePrefix + i, 100, 100), GameWorldItemState.MS_ACTIVE));
+        }
+        tile.TileStateIndex = 0;
+        return tile;
+    }
+
+    static GameObject DescriptionLabel(GameObject parent)
+    {
+        UILabel label = Label(parent, "DescriptionLabel", "", false);
+        TweenPosition(label.gameObject, new Vector3(0, 60, 0), new Vector3(0, 120, 0), 2f);
+        TweenAlpha(label.gameObject, 1, 0, 2f);
+        return label.gameObject;
+    }
+
+    static GameObject MachineTilePrefab()
+    {
+        GameObject prefab = Prefab("MachineTilePrefab");
+        prefab.AddComponent<UISprite>();
+        MachineTileScript tile = prefab.AddComponent<MachineTileScript>();
+        prefab.AddComponent<UIDragScrollView>();
+        prefab.AddComponent<BoxCollider>();
+        AddMessage(prefab, prefab, "OnMachineClicked");
+        TweenColor(prefab, Color.white, Color.grey, 0.2f);
+        Tween<TweenHeight>(prefab, 0.4f);
+        Tween<TweenPosition>(prefab, 0.4f);
+        tile.ExclamationMark = Sprite(prefab, "ExclamationMark", "icon_exclamation", false).gameObject;
+        tile.DescriptionLabel = DescriptionLabel(prefab);
+        tile.FlipButton = Button(prefab, "FlipButton", prefab, "OnFlipTileTap", false);
+        return prefab;
+    }
+
+    static void HarvestField(GameObject parent, GameObject harvestTilePrefab, int inventoryIndex, int worldItemIndex)
+    {
+        GameAppManagerScript app = GameAppManagerScript.Instance;
+        GameWorldItemDataScript worldItem = app.GameWorldManager.GameWorldItemList[worldItemIndex];
+        GameObject field = Sprite(parent, "HarvestField" + (inventoryIndex + 1), worldItem.CurrentState.StateSprite.SpriteName).gameObject;
+        field.transform.localPosition = new Vector3(worldItem.CurrentPosition[0], worldItem.CurrentPosition[1], worldItem.CurrentPosition[2]);
+        field.AddComponent<BoxCollider>();
+        field.AddComponent<UIDragScrollView>();
+        HarvestFieldScript fieldScript = field.AddComponent<HarvestFieldScript>();
+        AddMessage(field, field, "OnHarvestFieldClicked");
+        fieldScript.HarvestTilePrefab = harvestTilePrefab;
+        fieldScript.HarvestFieldInventoryIndex = inventoryIndex;
+        fieldScript.GameWorldItemIndex = worldItemIndex;
+        fieldScript.TileStateList = app.GameInventoryManager.HarvestFieldInventoryItemList[inventoryIndex].HarvestFieldStateList;
+        fieldScript.ExclamationMark = Sprite(field, "ExclamationMark", "icon_exclamation", false).gameObject;
+        fieldScript.DescriptionLabel = DescriptionLabel(field);
+    }
+
+    // A plot of a field: plant by dragging a crop card onto it, tap to speed up or harvest
+    static GameObject HarvestTilePrefab()
+    {
+        GameObject prefab = Prefab("HarvestTile");
+        UISprite sprite = prefab.AddComponent<UISprite>();
+        sprite.spriteName = "tile_akker_empty_1";
+        sprite.width = 90;
+        sprite.height = 60;
+        HarvestTileScript tile = prefab.AddComponent<HarvestTileScript>();
+        prefab.AddComponent<BoxCollider>();
+        prefab.AddComponent<BoxCollider>();
+        prefab.AddComponent<UIDragScrollView>();
+        prefab.AddComponent<Animation>();
+        AddMessage(prefab, prefab, "HarvestCrop");
+        tile.CropIcon = FlyingIcon(prefab, "CropIcon", tile, "OnFinishedCropIconTween");
+        tile.ExperienceIcon = FlyingIcon(prefab, "ExperienceIcon", tile, "OnFinishedExperienceIconTween");
+        tile.ExperienceIcon.GetComponent<UISprite>().spriteName = "icon_experience";
+        tile.UpgradeIcon = FlyingIcon(prefab, "UpgradeIcon", null, null);
+        tile.CropGrowthStatusLabel = FloatingLabel(prefab, "CropGrowthStatusLabel").gameObject;
+        return prefab;
+    }
+
+    // An icon with a count that flies up and fades out
+    public static GameObject FlyingIcon(GameObject parent, string name, MonoBehaviour finishedTarget, string finishedMethod)
+    {
+        GameObject icon = Sprite(parent, name, "", false).gameObject;
+        TweenPosition(icon, Vector3.zero, new Vector3(0, 150, 0), 0.8f, finishedTarget, finishedMethod);
+        TweenAlpha(icon, 1, 0, 0.8f);
+        Label(icon, "Label");
+        return icon;
+    }
+
+    static void BuildHUD(GameObject root, GameObject popupBase, GameObject world)
+    {
+        GameObject hudObject = Child(root, "HUD");
+        GameHUDScript hud = hudObject.AddComponent<GameHUDScript>();
+        hud.PopupBase = popupBase;
+        hud.HarvestLayerBase = world.transform.Find("WorldBase/HarvestLayer").gameObject;
+        hud.MachineLayerBase = world.transform.Find("WorldBase/MachineLayer").gameObject;
+
+        GameObject stats = Child(hudObject, "Stats");
+        hud.CoinsLabel = Label(stats, "CoinsLabel");
+        hud.DiamondsLabel = Label(stats, "DiamondsLabel");
+        hud.LevelLabel = Label(stats, "LevelLabel");
+        hud.ExperienceLabel = Label(stats, "ExperienceLabel");
+        hud.ExperienceSlider = Child(stats, "ExperienceSlider").AddComponent<UISlider>();
+        hud._textCoinsT = Text(stats, "CoinsText");
+        hud._textGemT = Text(stats, "GemsText");
+
+        Button(hudObject, "CropShopButton", hudObject, "OnCropShopButtonClicked");
+        Button(hudObject, "MachineShopButton", hudObject, "OnMachineShopButtonClicked");
+        Button(hudObject, "SettingsButton", hudObject, "OnSettingsButtonClicked");
+        Button(hudObject, "InAppButton", hudObject, "OnInAppClicked");
+        hud.SettingsPrefab = GamePopups.SettingsPopupPrefab();
+        hud.InAppPopPrefab = GamePopups.InAppPopupPrefab();
+
+        // Crop shop
+        GameObject cropShop = Child(hudObject, "CropShop", false);
+        hud.CropInventoryTweenPosition = TweenPosition(cropShop, new Vector3(0, -600, 0), new Vector3(0, -300, 0), 0.3f);
+        hud.CropScrollView = Child(cropShop, "CropScrollView");
+        hud.CropScrollView.AddComponent<UIScrollView>();
+        hud.CropInventoryGrid = Child(hud.CropScrollView, "CropGrid").AddComponent<UIGrid>();
+        hud.CropInventoryGrid.cellWidth = 160;
+        Button(cropShop, "CropLeftSlideButton", hudObject, "OnCropInventoryLeftSlideButton");
+        Button(cropShop, "CropRightSlideButton", hudObject, "OnCropInventoryRightSlideButton");
+        hud.HelpMenu = Label(cropShop, "HelpMenu", "Drag a pod onto an empty plot to plant it", false).gameObject;
+        hud.CropShopInventoryItemPrefab = CropShopItemPrefab();
+
+        // Machine shop
+        GameObject machineShop = Child(hudObject, "MachineShop", false);
+        hud.MachineInventoryTweenPosition = TweenPosition(machineShop, new Vector3(0, -600, 0), new Vector3(0, -300, 0), 0.3f);
+        hud.MachineScrollView = Child(machineShop, "MachineScrollView");
+        hud.MachineScrollView.AddComponent<UIScrollView>();
+        hud.MachineInventoryGrid = Child(hud.MachineScrollView, "MachineGrid").AddComponent<UIGrid>();
+        hud.MachineInventoryGrid.cellWidth = 160;
+        Button(machineShop, "MachineLeftSlideButton", hudObject, "OnMachineInventoryLeftSlideButton");
+        Button(machineShop, "MachineRightSlideButton", hudObject, "OnMachineInventoryRightSlideButton");
+        hud.MachineShopInventoryItemPrefab = MachineShopItemPrefab();
+    }
+
+    static GameObject CropShopItemPrefab()
+    {
+        GameObject prefab = Prefab("CropShopItem");
+        prefab.AddComponent<UISprite>().spriteName = "shop_card";
+        CropInventoryItemScript item = prefab.AddComponent<CropInventoryItemScript>();
+        AddMessage(prefab, null, null, UIButtonMessage.Trigger.OnPress);
+        AddMessage(prefab, null, null, UIButtonMessage.Trigger.OnRelease);
+        prefab.AddComponent<UIDragScrollView>();
+        prefab.AddComponent<UIButtonColor>();
+        prefab.AddComponent<UIButtonScale>();
+        prefab.AddComponent<UIDragObject>();
+        prefab.AddComponent<BoxCollider>();
+        item.ItemNameLabel = Label(prefab, "1_ItemName");
+        item.ItemCostLabel = Label(prefab, "2_ItemCost");
+        item.ItemImageSprite = Sprite(prefab, "3_ItemImage");
+        item.ItemImageDDIcon = Sprite(prefab, "4_ItemDragIcon", "", false);
+        item.ItemImageDDIcon.gameObject.AddComponent<BoxCollider>().enabled = false;
+        item.ItemImageDDIconObject = item.ItemImageDDIcon.gameObject;
+        return prefab;
+    }
+
+    static GameObject MachineShopItemPrefab()
+    {
+        GameObject prefab = Prefab("MachineShopItem");
+        prefab.AddComponent<UISprite>().spriteName = "shop_card";
+        prefab.AddComponent<BoxCollider>();
+        prefab.AddComponent<UIEventTrigger>();
+        MachineInventoryItemScript item = prefab.AddComponent<MachineInventoryItemScript>();
+        item.ItemNameLabel = Label(prefab, "1_ItemName");
+        item.ItemCostLabel = Label(prefab, "2_ItemCost");
+        item.ItemImageSprite = Sprite(prefab, "3_ItemImage");
+        return prefab;
+    }
+}

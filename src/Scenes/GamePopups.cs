@@ -91,9 +91,27 @@ public static class GamePopups
         return PlainPopupPrefab("SettingsPopup");
     }
 
+    // The storage barn: the inventory by kind, each item with its amount and a name cloud while pressed
     static GameObject StoragePopupPrefab()
     {
-        return PlainPopupPrefab("StoragePopup");
+        StoragePopupScript popup = Popup<StoragePopupScript>("StoragePopup", "Storage");
+        GameObject prefab = popup.gameObject;
+        foreach (string grid in new string[] { "1_VegetablesGrid", "2_FruitsGrid", "3_ProductsGrid", "4_UpgradeItemsGrid" })
+        {
+            popup.GridBaseList.Add(Child(prefab, grid));
+            popup.GridBaseList[popup.GridBaseList.Count - 1].AddComponent<UIGrid>();
+        }
+        GameObject item = Prefab("StorageItem");
+        item.AddComponent<BoxCollider>();
+        StorageInventoryItemScript itemScript = item.AddComponent<StorageInventoryItemScript>();
+        AddMessage(item, item, "OnInventoryItemPressed", UIButtonMessage.Trigger.OnPress);
+        AddMessage(item, item, "OnInventoryItemReleased", UIButtonMessage.Trigger.OnRelease);
+        itemScript.ItemSpriteIcon = Sprite(item, "1_Icon");
+        itemScript.ItemAmountLabel = Label(item, "2_Amount");
+        itemScript.SpeechCloudObject = Sprite(item, "3_SpeechCloud", "speech_cloud", false).gameObject;
+        itemScript.ItemNameLabel = Label(itemScript.SpeechCloudObject, "Name");
+        popup.StorageInventoryItemPrefab = item;
+        return prefab;
     }
 
     static GameObject WheelOfFortunePopupPrefab()

@@ -18,6 +18,9 @@ public static class GameScene
 
         GameObject world = BuildWorld(root, popupBase);
         app.PopupPrefabList = GamePopups.Build(world.GetComponent<GameWorldScript>());
+        GameObject sceneryLayer = world.transform.Find("WorldBase/SceneryLayer").gameObject;
+        StaticTile(sceneryLayer, "StorageBarn", popupBase, app.GetPopupPrefab(3));
+        StaticTile(sceneryLayer, "WheelOfFortune", popupBase, app.GetPopupPrefab(4));
         BuildHUD(root, popupBase, world);
 
         // The sickle shown on a ready plot, dragged over the plots to harvest them
@@ -68,6 +71,17 @@ public static class GameScene
         }
         Loop<PlayerTileScript>(sceneryLayer, "PlayerTile", "player_", 4);
         return world;
+    }
+
+    // A scenery tile that opens its popup when tapped
+    public static void StaticTile(GameObject parent, string name, GameObject popupBase, GameObject popupPrefab)
+    {
+        GameObject tile = Sprite(parent, name, name.ToLower()).gameObject;
+        tile.AddComponent<BoxCollider>();
+        StaticTileScript tileScript = tile.AddComponent<StaticTileScript>();
+        tileScript.PopupMenuParent = popupBase;
+        tileScript.PopupMenuPrefab = popupPrefab;
+        AddMessage(tile, tile, "OnTileClicked");
     }
 
     // A scenery tile that loops through its sprites

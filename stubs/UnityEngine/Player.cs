@@ -47,15 +47,25 @@ namespace UnityEngine
         }
 
         // The active object with that name or path ending: the newest one (the topmost popup), or
-        // with NAME#N the N-th one in the order they were made.
-        public static GameObject Find(string nameOrPath)
+        // with NAME#N the N-th one in the order they were made (a path goes on below it: NAME#N/CHILD).
+        public static GameObject Find(string nameOrPath) { return Find(nameOrPath, null); }
+
+        static GameObject Find(string path, Transform under)
         {
-            string[] split = nameOrPath.Split('#');
-            string[] parts = split[0].Split('/');
-            GameObject[] found = Engine.Objects.Where(go => go.activeInHierarchy && Matches(go.transform, parts)).ToArray();
-            if (split.Length == 1) return found.LastOrDefault();
-            int n = int.Parse(split[1]);
-            return n >= 1 && n <= found.Length ? found[n - 1] : null;
+            int hash = path.IndexOf('#');
+            string[] parts = (hash < 0 ? path : path.Substring(0, hash)).Split('/');
+            GameObject[] found = Engine.Objects.Where(go => go.activeInHierarchy && Matches(go.transform, parts) && (under == null || Below(go.transform, under))).ToArray();
+            if (hash < 0) return found.LastOrDefault();
+            int slash = path.IndexOf('/', hash);
+            int n = int.Parse(path.Substring(hash + 1, (slash < 0 ? path.Length : slash) - hash - 1));
+            GameObject nth = n >= 1 && n <= found.Length ? found[n - 1] : null;
+            return slash < 0 || nth == null ? nth : Find(path.Substring(slash + 1), nth.transform);
+        }
+
+        static bool Below(Transform t, Transform under)
+        {
+            for (t = t.parent; t != null; t = t.parent) if (t == under) return true;
+            return false;
         }
 
         static bool Matches(Transform t, string[] parts)

@@ -175,10 +175,6 @@ public class MachinePopupScript : BasePopupScript
 			}
 		}
 
-		for (int i = 0; i < RequiredItemAmountList.Count; i++)
-		{
-			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[GameAppManagerInstance.GameInventoryManager.MachineInventoryItemList[thisMachineTileScript.MachineInventoryItemIndex].ProductRequiredItemList[i].StorageBarnIndex].ItemAmount -= RequiredItemAmountList[i];
-		}
 
 		int NumSlots = GameAppManagerInstance.GameInventoryManager.MachineInventoryItemList[thisMachineTileScript.MachineInventoryItemIndex].UpgradeLevelList[GameAppManagerInstance.GameWorldManager.GameWorldItemList[thisMachineTileScript.GameWorldItemIndex].CurrentPopupUpgradeLevel].SlotCount;
 		for (int i=0;i<NumSlots;i++)
@@ -186,6 +182,12 @@ public class MachinePopupScript : BasePopupScript
 			MachineManufactureSlotScript machineManufactureSlotScript = MachineManufactureSlotList[i].GetComponent<MachineManufactureSlotScript>();
 			if (!thisMachineTileScript.MachineManufactureSlotInfoList[i].IsSlotOccupied && CurrentProduct == buttonObject.transform.parent.gameObject.GetComponent<MachineProductItemScript>())
 			{
+				for (int k = 0; k < RequiredItemAmountList.Count; k++)
+				{
+					GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[GameAppManagerInstance.GameInventoryManager.MachineInventoryItemList[thisMachineTileScript.MachineInventoryItemIndex].ProductRequiredItemList[k].StorageBarnIndex].ItemAmount -= RequiredItemAmountList[k];
+				}
+				GameAppManagerInstance.GamePlayerManager.SaveAppStoragePlayerInventoryData();
+
                 PlayerPrefs.SetInt("slotTime", slotTime);
                 thisMachineTileScript.MachineManufactureSlotInfoList[i].StartManufacture(1000);
                 print(PlayerPrefs.GetInt("slotTime") + "constant slottime updating");
@@ -203,6 +205,13 @@ public class MachinePopupScript : BasePopupScript
 					}
 				}
 				thisMachineTileScript.MachineManufactureSlotInfoList[i].ProductSpriteInfo = new SpriteItemDataScript(CurrentProduct.ItemIcon.spriteName,CurrentProduct.ItemIcon.width/2,CurrentProduct.ItemIcon.height/2);
+				GameWorldItemManufactureStateScript manufactureState = GameAppManagerInstance.GameWorldManager.GameWorldItemList[thisMachineTileScript.GameWorldItemIndex].CurrentManufactureData.GameWorldItemManufactureStateList[i];
+				manufactureState.IsActive = true;
+				manufactureState.ProductItemIndex = thisMachineTileScript.MachineManufactureSlotInfoList[i].ProductID;
+				manufactureState.ManufactureStartTime = thisMachineTileScript.MachineManufactureSlotInfoList[i].ManufactureTime.GetStartTime();
+				manufactureState.CountSeconds = thisMachineTileScript.MachineManufactureSlotInfoList[i].ManufactureTime.CountSeconds;
+				manufactureState.ProductSpriteInfo = thisMachineTileScript.MachineManufactureSlotInfoList[i].ProductSpriteInfo;
+				GameAppManagerInstance.GameWorldManager.SaveAppStorageGameWorldData();
                 machineManufactureSlotScript.StartManufacture();
 				thisMachineTileScript.OnStartProductionAnimation();
 				ProductsInSlotCount++;

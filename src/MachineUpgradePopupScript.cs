@@ -21,14 +21,14 @@ public class MachineUpgradePopupScript : BasePopupScript
 			MachineUpgradeItemList[i].DiamondsRequired = GameAppManagerInstance.GameInventoryManager.MachineInventoryItemList[thisMachineTileScript.MachineInventoryItemIndex].UpgradeLevelList[CurrentUpgradeLevel].UpgradeDiamondCost;
 			MachineUpgradeItemList[i].UpgradeItemAmountRequired = GameAppManagerInstance.GameInventoryManager.MachineInventoryItemList[thisMachineTileScript.MachineInventoryItemIndex].UpgradeLevelList[CurrentUpgradeLevel].UpgradeItemAmount;
 			MachineUpgradeItemList[i].AssignValues();	
-			if (iCount == 3)
-			{
-				UpgradeButton.SetActive(true);
-			}
 			if (MachineUpgradeItemList[i].IsAvailable)
 			{
 				iCount++;
 			}
+		}
+		if (iCount == MachineUpgradeItemList.Count)
+		{
+			UpgradeButton.SetActive(true);
 		}
 	}
 
@@ -41,7 +41,7 @@ public class MachineUpgradePopupScript : BasePopupScript
 		{
 			for (int i = 0; i < MachineUpgradeItemList.Count; i++)
 			{
-				if (MachineUpgradeItemList[i].IsConsumed == false)
+				if (MachineUpgradeItemList[i].IsAvailable == false)
 				{
 					break;
 				}
@@ -66,6 +66,14 @@ public class MachineUpgradePopupScript : BasePopupScript
 		MachineTileScript thisMachineTileScript = ThisGameObject.GetComponent<MachinePopupScript>().ThisGameObject.GetComponent<MachineTileScript>();
 		MachinePopupScript thisMachinePopupScript = ThisGameObject.GetComponent<MachinePopupScript>();
 		
+		for (int i = 0; i < MachineUpgradeItemList.Count; i++)
+		{
+			if (!MachineUpgradeItemList[i].IsConsumed)
+			{
+				GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[MachineUpgradeItemList[i].StorageInventoryIndex].ItemAmount -= MachineUpgradeItemList[i].UpgradeItemAmountRequired;
+			}
+		}
+		GameAppManagerInstance.GamePlayerManager.SaveAppStoragePlayerInventoryData();
 		thisMachineTileScript.TileStateIndex++;
 
 		GameAppManagerInstance.GameWorldManager.GameWorldItemList[thisMachineTileScript.GameWorldItemIndex].CurrentPopupUpgradeLevel++;

@@ -153,6 +153,7 @@ public class ScriptOozeMachine : BaseTileScript {
 			GameAppManagerInstance.GameSoundManager.UnLockUpgradeSound.PlayOneShot(GameAppManagerInstance.GameSoundManager.UnLockUpgradeSound.clip);
 			PlayerPrefs.SetInt ("MachineRepairOoze", 1);
 			MachineRepairLabel.SetActive (false);
+			UpdateStat ();
 				
 		} 
 		else 

@@ -99,6 +99,7 @@ public class ScriptZombieClone : BaseTileScript {
 
 			PlayerPrefs.SetInt("MachineRepairClone", 1);
 			MachineRepairLabel.SetActive (false);
+			UpdateStat ();
 		}
 		else
 		{

@@ -13,7 +13,7 @@ public static class GamePopups
         World = world;
         return new List<GameObject>
         {
-            PlainPopupPrefab("MachinePopup"),
+            MachinePopupPrefab(),
             PlainPopupPrefab("PlanePopup"),
             PlainPopupPrefab("CustomerPopup"),
             StoragePopupPrefab(),
@@ -21,7 +21,7 @@ public static class GamePopups
             SettingsPopupPrefab(),
             InAppPopupPrefab(),
             PurchasePopupPrefab(),
-            PlainPopupPrefab("MachineUpgradePopup"),
+            MachineUpgradePopupPrefab(),
             MessageBoxPopupPrefab(),
         };
     }
@@ -40,6 +40,67 @@ public static class GamePopups
     static GameObject PlainPopupPrefab(string name)
     {
         return Popup<BasePopupScript>(name, name).gameObject;
+    }
+
+    // A machine's popup: its products, their required items, upgrade stars and production slots
+    static GameObject MachinePopupPrefab()
+    {
+        MachinePopupScript popup = Popup<MachinePopupScript>("MachinePopup");
+        GameObject prefab = popup.gameObject;
+        popup.MachineTitleLabel = prefab.transform.Find("0_Title").GetComponent<UILabel>();
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject product = Sprite(prefab, "Product" + i, "", false).gameObject;
+            product.AddComponent<BoxCollider>();
+            AddMessage(product, prefab, "OnProductPressed", UIButtonMessage.Trigger.OnPress);
+            AddMessage(product, prefab, "OnProductReleased", UIButtonMessage.Trigger.OnRelease);
+            MachineProductItemScript productScript = product.AddComponent<MachineProductItemScript>();
+            productScript.ItemIcon = product.GetComponent<UISprite>();
+            productScript.DescCloud = Sprite(product, "DescCloud", "speech_cloud", false).gameObject;
+            productScript.MachineNameLabel = Label(productScript.DescCloud, "ProductName");
+            productScript.ItemNameLabel = new List<UILabel> { Label(productScript.DescCloud, "RequiredItem1", "", false), Label(productScript.DescCloud, "RequiredItem2", "", false) };
+            productScript.PlaceButton = Button(product, "PlaceButton", prefab, "OnPlaceClicked", false);
+            popup.MachineProductsList.Add(productScript);
+        }
+        popup.placeButton = Child(prefab, "PlaceHint", false);
+        for (int i = 1; i <= 3; i++)
+        {
+            UISprite star = Sprite(prefab, "UpgradeStar" + i, "icon_star");
+            star.alpha = 0;
+            popup.UpgradeStarList.Add(star.gameObject);
+        }
+        popup.UpgradeButton = Button(prefab, "UpgradeButton", prefab, "OnUpgradeClicked");
+        popup.UpgradeButtonObject = popup.UpgradeButton;
+        for (int i = 1; i <= 9; i++)
+        {
+            GameObject slot = Button(prefab, "Slot" + i, prefab, "OnProductManufactureSlotClicked", false);
+            MachineManufactureSlotScript slotScript = slot.AddComponent<MachineManufactureSlotScript>();
+            slotScript.TimeLabel = Label(slot, "TimeLabel", "", false);
+            slotScript.ItemIcon = Sprite(slot, "ItemIcon", "", false);
+            slotScript.FastForwardButton = Button(slot, "FastForwardButton", prefab, "OnFastForwardClicked", false);
+            popup.MachineManufactureSlotList.Add(slot);
+        }
+        return prefab;
+    }
+
+    // The items a machine upgrade needs, each paid from the inventory or with diamonds
+    static GameObject MachineUpgradePopupPrefab()
+    {
+        MachineUpgradePopupScript popup = Popup<MachineUpgradePopupScript>("MachineUpgradePopup", "Upgrade");
+        GameObject prefab = popup.gameObject;
+        string[] items = { "Bolts", "Nails", "Planks", "DuctTape" };
+        for (int i = 0; i < items.Length; i++)
+        {
+            GameObject item = Sprite(prefab, items[i], "icon_upgradeitem_" + items[i].ToLower()).gameObject;
+            MachineUpgradeItemScript itemScript = item.AddComponent<MachineUpgradeItemScript>();
+            itemScript.StorageInventoryIndex = 21 + i;
+            itemScript.UpgradeItemCostLabel = Label(item, "CostLabel");
+            itemScript.ConsumeDiamondButton = Button(item, "ConsumeDiamondButton", prefab, "OnConsumeDiamondsClicked");
+            itemScript.DiamondsRequiredLabel = Label(itemScript.ConsumeDiamondButton, "DiamondsLabel");
+            popup.MachineUpgradeItemList.Add(itemScript);
+        }
+        popup.UpgradeButton = Button(prefab, "UpgradeButton", prefab, "OnUpgradeClicked", false);
+        return prefab;
     }
 
     static GameObject PurchasePopupPrefab()

@@ -21,6 +21,7 @@ public static class GameScene
         GameObject sceneryLayer = world.transform.Find("WorldBase/SceneryLayer").gameObject;
         StaticTile(sceneryLayer, "StorageBarn", popupBase, app.GetPopupPrefab(3));
         StaticTile(sceneryLayer, "WheelOfFortune", popupBase, app.GetPopupPrefab(4));
+        NamedMachines.Build(Child(world.transform.Find("WorldBase").gameObject, "NamedMachineLayer"));
         BuildHUD(root, popupBase, world);
 
         // The sickle shown on a ready plot, dragged over the plots to harvest them

@@ -115,6 +115,7 @@ public class PlaneNoteButtonItemScript : BaseItemScript
 	
 	public void StartNoteTimer()
 	{
+		timer.InitializeTimer(defaultTimeSeconds);
 		
 	}
 	
@@ -175,6 +176,7 @@ public class PlaneNoteButtonItemScript : BaseItemScript
 		TickIcon.SetActive(false);
 
 		ItemState = PlaneOfferItemState.POIS_TIMER;
+		StartNoteTimer();
 		this.transform.parent.GetComponent<PlanePopupScript>().UpdateState();
 		GameAppManagerScript.Instance.GameInventoryManager.PlaneOffersStateList[PlaneNoteIndex].startTime = timer.GetStartTime();
 		GameAppManagerScript.Instance.GameInventoryManager.PlaneOffersStateList[PlaneNoteIndex].CurrentStateIndex = PlaneOfferItemState.POIS_TIMER;

@@ -14,8 +14,8 @@ public static class GamePopups
         return new List<GameObject>
         {
             MachinePopupPrefab(),
-            PlainPopupPrefab("PlanePopup"),
-            PlainPopupPrefab("CustomerPopup"),
+            PlanePopupPrefab(),
+            CustomerPopupPrefab(),
             StoragePopupPrefab(),
             WheelOfFortunePopupPrefab(),
             SettingsPopupPrefab(),
@@ -100,6 +100,82 @@ public static class GamePopups
             popup.MachineUpgradeItemList.Add(itemScript);
         }
         popup.UpgradeButton = Button(prefab, "UpgradeButton", prefab, "OnUpgradeClicked", false);
+        return prefab;
+    }
+
+    // The plane's orders: a note per order, the selected order's items, dispatch and discard
+    static GameObject PlanePopupPrefab()
+    {
+        PlanePopupScript popup = Popup<PlanePopupScript>("PlanePopup", "Plane orders");
+        GameObject prefab = popup.gameObject;
+        for (int i = 1; i <= GameAppManagerScript.Instance.PlaneNoteCount; i++)
+        {
+            GameObject note = Button(prefab, "Note" + i, prefab, "OnNoteClicked");
+            PlaneNoteButtonItemScript noteScript = note.AddComponent<PlaneNoteButtonItemScript>();
+            noteScript.CurrentNoteSprite = note.GetComponent<UISprite>();
+            noteScript.CoinIcon = Sprite(note, "CoinIcon", "icon_gold").gameObject;
+            Label(noteScript.CoinIcon, "Label");
+            noteScript.ExpIcon = Sprite(note, "ExpIcon", "icon_experience").gameObject;
+            Label(noteScript.ExpIcon, "Label");
+            noteScript.TickIcon = Sprite(note, "TickIcon", "icon_tick", false).gameObject;
+            Child(note, "OrderInfo");
+            TweenPosition(note, Vector3.zero, Vector3.zero, 1f);
+            TweenAlpha(note, 1, 0, 1f);
+            Tween<TweenRotation>(note, 0.25f).to = new Vector3(0, 0, 10);
+            popup.PlaneNoteButtonsList.Add(noteScript);
+        }
+        GameObject order = Child(prefab, "12_OrderInfo");
+        UILabel orderName = Label(order, "12_Label");
+        Label(Sprite(orderName.gameObject, "1_CoinIcon", "icon_gold").gameObject, "Label");
+        Label(Sprite(orderName.gameObject, "2_ExpIcon", "icon_experience").gameObject, "Label");
+        for (int i = 1; i <= 6; i++)
+        {
+            GameObject item = Sprite(order, "OrderItem" + i).gameObject;
+            item.AddComponent<BoxCollider>();
+            item.AddComponent<Animation>();
+            PlaneOrderItemScript itemScript = item.AddComponent<PlaneOrderItemScript>();
+            AddMessage(item, item, "OnInventoryItemPressed", UIButtonMessage.Trigger.OnPress);
+            AddMessage(item, item, "OnInventoryItemReleased", UIButtonMessage.Trigger.OnRelease);
+            itemScript.ItemAmountLabel = Label(item, "2_AmountLabel");
+            Sprite(item, "3_TickIcon", "icon_tick", false);
+            itemScript.SpeechCloudObject = Sprite(item, "SpeechCloud", "speech_cloud", false).gameObject;
+            Label(itemScript.SpeechCloudObject, "Label");
+            popup.PlaneOrderItemList.Add(itemScript);
+        }
+        GameObject timer = Child(prefab, "13_TimerInfo", false);
+        Label(timer, "02_Time");
+        Button(timer, "SpeedUpButton", prefab, "OnDiamondSpeedUp");
+        GameObject dispatch = Button(prefab, "4_PlaneButton", prefab, "DispatchOrderClicked");
+        dispatch.AddComponent<UIButton>();
+        Button(prefab, "5_DiscardButton", prefab, "DiscardOrderClicked");
+        popup.NotEnoughItemAmountPopup = Sprite(prefab, "NotEnoughItemsPopup", "popup_background", false).gameObject;
+        popup.CompleteByDiamondsLabel = Label(popup.NotEnoughItemAmountPopup, "CompleteLabel");
+        Button(popup.NotEnoughItemAmountPopup, "CompleteForDiamondsButton", prefab, "OnCompleteForDiamondsClicked");
+        Button(popup.NotEnoughItemAmountPopup, "CancelButton", prefab, "OnExitButtonClicked");
+        popup.NoAdvertismentPopup = Label(prefab, "NoAdvertisementPopup", "No advertisement available, try again later", false).gameObject;
+        return prefab;
+    }
+
+    // A customer's offer: sell, complete for diamonds, send away or keep waiting
+    static GameObject CustomerPopupPrefab()
+    {
+        CustomerPopupScript popup = Popup<CustomerPopupScript>("CustomerPopup");
+        GameObject prefab = popup.gameObject;
+        popup.CustomerName = prefab.transform.Find("0_Title").GetComponent<UILabel>();
+        popup.CustomerSprite = Sprite(prefab, "1_Customer");
+        popup.CustomerMessage = Label(prefab, "2_Message");
+        popup.CustomerDemandItemAmountLabel = Label(prefab, "3_Amount");
+        popup.ItemIcon = Sprite(prefab, "4_ItemIcon");
+        popup.CustomerDemandCoinAmountLabel = Label(prefab, "5_Price");
+        popup.PlayerStats = Label(prefab, "6_PlayerStock");
+        Button(prefab, "YesSureButton", prefab, "OnYesSureClicked");
+        Button(prefab, "NoSorryButton", prefab, "OnNoSorryClicked");
+        Button(prefab, "PleaseWaitButton", prefab, "OnPleaseWaitClicked");
+        popup.NotEnoughItemAmountPopup = Sprite(prefab, "NotEnoughItemsPopup", "popup_background", false).gameObject;
+        popup.CompleteByDiamondsLabel = Label(popup.NotEnoughItemAmountPopup, "CompleteLabel");
+        Button(popup.NotEnoughItemAmountPopup, "CompleteForDiamondsButton", prefab, "OnCompleteForDiamondsClicked");
+        Button(popup.NotEnoughItemAmountPopup, "CancelButton", prefab, "OnNotEnoughItemPopupClicked");
+        prefab.transform.Find("ExitButton").GetComponent<UIButtonMessage>().functionName = "OnPleaseWaitClicked";
         return prefab;
     }
 

@@ -21,6 +21,8 @@ public static class GameScene
         GameObject sceneryLayer = world.transform.Find("WorldBase/SceneryLayer").gameObject;
         StaticTile(sceneryLayer, "StorageBarn", popupBase, app.GetPopupPrefab(3));
         StaticTile(sceneryLayer, "WheelOfFortune", popupBase, app.GetPopupPrefab(4));
+        Plane(world.transform.Find("WorldBase").gameObject, popupBase, app.GetPopupPrefab(1));
+        Customer(world.transform.Find("WorldBase").gameObject, popupBase, app.GetPopupPrefab(2));
         NamedMachines.Build(Child(world.transform.Find("WorldBase").gameObject, "NamedMachineLayer"));
         BuildHUD(root, popupBase, world);
 
@@ -72,6 +74,53 @@ public static class GameScene
         }
         Loop<PlayerTileScript>(sceneryLayer, "PlayerTile", "player_", 4);
         return world;
+    }
+
+    // The plane (world item 15): repaired from level 5, it flies the orders out and back
+    static void Plane(GameObject parent, GameObject popupBase, GameObject popupPrefab)
+    {
+        GameWorldItemDataScript worldItem = GameAppManagerScript.Instance.GameWorldManager.GameWorldItemList[15];
+        GameObject plane = Sprite(parent, "Plane", "vehicles_plane_1").gameObject;
+        plane.transform.localPosition = new Vector3(worldItem.CurrentPosition[0], worldItem.CurrentPosition[1], worldItem.CurrentPosition[2]);
+        plane.AddComponent<BoxCollider>();
+        PlaneTileScript tile = plane.AddComponent<PlaneTileScript>();
+        AddMessage(plane, plane, "OnPlaneClicked");
+        Tween<TweenPosition>(plane, 5f, tile, "OnPlaneAnimationComplete");
+        tile.PopupMenuParent = popupBase;
+        tile.PopupMenuPrefab = popupPrefab;
+        tile.ExclamationMark = Sprite(plane, "ExclamationMark", "icon_exclamation", false).gameObject;
+        tile.DescriptionLabel = DescriptionLabel(plane);
+        tile.StartPlaneDestination = Child(parent, "PlaneDestination");
+        tile.StartPlaneDestination.transform.localPosition = new Vector3(2000, 800, 0);
+        tile.StartPlaneEndDestination = Child(parent, "PlaneReturnStart");
+        tile.StartPlaneEndDestination.transform.localPosition = new Vector3(-2000, 800, 0);
+        // The reward icons stay active, faded out until the plane shows them
+        foreach (string icon in new string[] { "CoinIcon", "ExpIcon" })
+        {
+            UISprite iconSprite = FlyingIcon(plane, icon, null, null).GetComponent<UISprite>();
+            iconSprite.spriteName = icon == "CoinIcon" ? "icon_gold" : "icon_experience";
+            iconSprite.alpha = 0;
+            iconSprite.gameObject.SetActive(true);
+        }
+    }
+
+    // The customer who walks to the counter, offers to buy, and walks away
+    static void Customer(GameObject parent, GameObject popupBase, GameObject popupPrefab)
+    {
+        GameObject customer = Sprite(parent, "Customer").gameObject;
+        customer.AddComponent<BoxCollider>();
+        CustomerTileScript tile = customer.AddComponent<CustomerTileScript>();
+        AddMessage(customer, customer, "OnCustomerClicked");
+        TweenPosition walk = TweenPosition(customer, new Vector3(-900, -500, 0), new Vector3(-500, -300, 0), 2f, tile, "OnFinishedCustomerToggleAnim");
+        walk.enabled = true;
+        tile.TileStateIndex = 0;
+        tile.PopupParent = popupBase;
+        tile.PopupPrefab = popupPrefab;
+        tile.EndPoint = Child(parent, "CustomerEndPoint");
+        tile.CoinIcon = FlyingIcon(customer, "CoinIcon", tile, "OnFinishedCoinIconTween");
+        tile.CoinIcon.GetComponent<UISprite>().spriteName = "icon_gold";
+        tile.ExperienceIcon = FlyingIcon(customer, "ExperienceIcon", tile, "OnFinishedExperienceIconTween");
+        tile.ExperienceIcon.GetComponent<UISprite>().spriteName = "icon_experience";
     }
 
     // A scenery tile that opens its popup when tapped

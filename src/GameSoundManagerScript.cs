@@ -20,8 +20,13 @@ public class GameSoundManagerScript : MonoBehaviour {
     public AudioSource GetItem;  // item get
 
 
+    void Start () {
+        IsAudioOn = PlayerPrefs.GetInt("audioClicks", 1) == 1;
+        CurrentAudioVolume = AudioListener.volume;
+    }
+
     void Update () {
-        if (PlayerPrefs.GetInt("audioClicks") == 1) //Sound Is ON
+        if (PlayerPrefs.GetInt("audioClicks", 1) == 1) //Sound Is ON
         {
             AudioListener.pause = false;
         }
@@ -40,13 +45,13 @@ public class GameSoundManagerScript : MonoBehaviour {
     {
         if (IsAudioOn)
         {
-            PlayerPrefs.SetInt("audioClicks", 1);//sound is off
+            PlayerPrefs.SetInt("audioClicks", 0);//sound is off
             AudioListener.pause = true;
             IsAudioOn = false;
         }
         else if (!IsAudioOn)
         {
-            PlayerPrefs.SetInt("audioClicks", 0);//sound is on
+            PlayerPrefs.SetInt("audioClicks", 1);//sound is on
             AudioListener.pause = false;
             IsAudioOn = true;
         }

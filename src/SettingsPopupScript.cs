@@ -141,7 +141,7 @@ public class SettingsPopupScript : BasePopupScript {
 
     void Update() {
 
-        if (PlayerPrefs.GetInt("audioClicks") == 1)
+        if (PlayerPrefs.GetInt("audioClicks", 1) == 1)
         {
 
             ObjectOn.SetActive(true);

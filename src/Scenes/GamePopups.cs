@@ -223,9 +223,36 @@ public static class GamePopups
         return prefab;
     }
 
+    // Settings: sound on/off, volume, gift codes with their debug tools, about and support
     public static GameObject SettingsPopupPrefab()
     {
-        return PlainPopupPrefab("SettingsPopup");
+        SettingsPopupScript popup = Popup<SettingsPopupScript>("SettingsPopup", "Settings");
+        GameObject prefab = popup.gameObject;
+        popup.Object1 = Button(prefab, "1_SoundButton", prefab, "OnAudioClicked");
+        popup.ObjectOn = Label(popup.Object1, "SoundOn", "Sound on").gameObject;
+        popup.ObjectOff = Label(popup.Object1, "SoundOff", "Sound off", false).gameObject;
+        popup.Object2 = Button(prefab, "2_VolumeUpButton", prefab, "OnVolumeUpClicked");
+        popup.Object3 = Button(prefab, "3_VolumeDownButton", prefab, "OnVolumeDownClicked");
+        popup.Object4 = Button(prefab, "4_AboutButton", prefab, "OnAboutClicked");
+        popup.Object5 = Button(prefab, "5_SupportButton", prefab, "OnSupportUsClicked");
+        popup.Object6 = Sprite(prefab, "6_GiftCodeInput", "input_field").gameObject;
+        popup.FarmNameInput = popup.Object6.AddComponent<UIInput>();
+        popup.Object7 = Button(prefab, "7_ApplyButton", prefab, "OnApplyClicked");
+        popup.Object8 = Label(prefab, "8_SoundLabel", "Sound").gameObject;
+        popup.Object9 = Label(prefab, "9_VolumeLabel", "Volume").gameObject;
+        popup.Object10 = Label(prefab, "10_GiftCodeLabel", "Gift code").gameObject;
+        popup.Object11 = Sprite(prefab, "11_Logo", "logo").gameObject;
+        popup.Object12 = Label(prefab, "12_Version", "Version 1.0").gameObject;
+        popup.DebugToolButton = Button(prefab, "DebugToolButton", prefab, "OnDebugToolClicked", false);
+        popup.AddCoinsButton = Button(prefab, "AddCoinsButton", prefab, "OnAddCoinsClicked", false);
+        popup.AddDiamondsButton = Button(prefab, "AddDiamondsButton", prefab, "OnAddDiamondsClicked", false);
+        popup.LevelUpButton = Button(prefab, "LevelUpButton", prefab, "OnLevelUpClicked", false);
+        popup.OnAbout = Sprite(prefab, "AboutPanel", "popup_background", false).gameObject;
+        Label(popup.OnAbout, "AboutText", "A farm for the hungry dead.");
+        popup.OnSupportUs = Sprite(prefab, "SupportPanel", "popup_background", false).gameObject;
+        Label(popup.OnSupportUs, "SupportText", "Questions or ideas? Write to us.");
+        Button(popup.OnSupportUs, "EmailButton", prefab, "EmailMe");
+        return prefab;
     }
 
     // The storage barn: the inventory by kind, each item with its amount and a name cloud while pressed
@@ -251,8 +278,25 @@ public static class GamePopups
         return prefab;
     }
 
+    // The wheel of fortune: spun by a swipe, once a cycle or again for diamonds
     static GameObject WheelOfFortunePopupPrefab()
     {
-        return PlainPopupPrefab("WheelOfFortunePopup");
+        WheelOfFortunePopupScript popup = Popup<WheelOfFortunePopupScript>("WheelOfFortunePopup", "Wheel of fortune");
+        GameObject prefab = popup.gameObject;
+        GameObject exit = prefab.transform.Find("ExitButton").gameObject;
+        exit.name = "2_ExitButton";
+        exit.AddComponent<UIButton>();
+        popup.WheelObject = Sprite(prefab, "3_Wheel", "wheel").gameObject;
+        popup.WheelObject.AddComponent<BoxCollider>();
+        popup.WheelObject.AddComponent<Rigidbody>();
+        popup.WheelGlow = Sprite(prefab, "4a_Glow", "wheel_glow", false).gameObject;
+        popup.ItemIcon = Button(prefab, "4b_ItemIcon", prefab, "OnClickResultIcon", false);
+        TweenScale(popup.ItemIcon, Vector3.zero, Vector3.one, 1f);
+        Sprite(prefab, "5_Marker", "wheel_marker");
+        GameObject spinAgain = Button(prefab, "6_SpinAgainButton", prefab, "OnSpinAgainClicked");
+        spinAgain.AddComponent<UIButton>();
+        popup.DiamondsRequiredLabel = Label(spinAgain, "DiamondsLabel");
+        Label(prefab, "10_TimeLabel", "", false);
+        return prefab;
     }
 }

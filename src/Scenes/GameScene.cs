@@ -39,6 +39,7 @@ public static class GameScene
         app.DiamondSpeedUpButton = speedUp;
 
         Child(root, "PushNotification").AddComponent<ScriptPushNotification>();
+        Advertisements(root.transform.Find("HUD").gameObject);
     }
 
     static GameObject BuildWorld(GameObject root, GameObject popupBase)
@@ -268,6 +269,23 @@ public static class GameScene
         Button(machineShop, "MachineLeftSlideButton", hudObject, "OnMachineInventoryLeftSlideButton");
         Button(machineShop, "MachineRightSlideButton", hudObject, "OnMachineInventoryRightSlideButton");
         hud.MachineShopInventoryItemPrefab = MachineShopItemPrefab();
+    }
+
+    // The ad buttons, their reward and not-ready popups and the sign that an ad is available
+    static void Advertisements(GameObject hud)
+    {
+        GameObject ads = Child(hud, "Advertisement");
+        ScriptAdvertisement advertisement = ads.AddComponent<ScriptAdvertisement>();
+        Button(ads, "RewardedAdButton", ads, "ShowRewardedAd");
+        Button(ads, "AdButton", ads, "ShowAd");
+        advertisement.RewardPopUp = Sprite(ads, "RewardPopup", "popup_background", false).gameObject;
+        advertisement._rewardCoins = Text(advertisement.RewardPopUp, "RewardCoins");
+        advertisement._rewardXp = Text(advertisement.RewardPopUp, "RewardXp");
+        advertisement.adPopUPNotReady = Label(ads, "AdNotReadyPopup", "No advertisement ready, try again later", false).gameObject;
+        advertisement.adPopUPNotReadyShop = Label(ads, "AdNotReadyShopPopup", "No advertisement ready, try again later", false).gameObject;
+        ScriptAdvertisementManager sign = Child(ads, "AdvertisementSign").AddComponent<ScriptAdvertisementManager>();
+        sign.AdvertisementOn = Sprite(sign.gameObject, "AdvertisementOn", "icon_ad_on", false).gameObject;
+        sign.AdvertisementOff = Sprite(sign.gameObject, "AdvertisementOff", "icon_ad_off").gameObject;
     }
 
     static GameObject CropShopItemPrefab()

@@ -88,6 +88,8 @@ namespace UnityEngine
             foreach (MonoBehaviour b in behaviours)
                 if (!b.started && Live(b)) { b.started = true; Call(b, "Start"); }
             foreach (MonoBehaviour b in behaviours) if (Live(b)) Call(b, "Update");
+            foreach (Rigidbody body in Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
+                body.transform.Rotate(body.angularVelocity * Mathf.Rad2Deg * Time.deltaTime);
             foreach (Coroutine c in coroutines.ToList()) Step(c);
             coroutines.RemoveAll(c => c.done);
             foreach (MonoBehaviour b in behaviours) if (Live(b)) Call(b, "LateUpdate");

@@ -31,6 +31,7 @@ namespace UnityEngine
                     case "tap": Tap(Find(words, 1)); break;
                     case "drag": Drag(Find(words, 1), Find(words, 2)); break;
                     case "swipe": Swipe(Find(words, 1), float.Parse(words[2], CultureInfo.InvariantCulture)); break;
+                    case "type": (Find(words, 1).GetComponent<UIInput>() ?? throw new ArgumentException(words[1] + " is no input field")).value = words.Length > 2 ? string.Join(" ", words.Skip(2)) : string.Empty; break;
                     case "pinch": Pinch(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
                     case "wait": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); return !Engine.QuitRequested;
                     case "show": Show(output); return true;

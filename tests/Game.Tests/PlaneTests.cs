@@ -91,7 +91,7 @@ public class PlaneTests : GameTest
         Stats.Diamonds = price - 1;
         Do("tap CompleteForDiamondsButton");
         Assert.NotNull(Player.Find("InAppPopup"));
-        Do("tap exitPopUp", "tap InAppPopup/ExitButton");
+        Do("tap InAppPopup/ExitButton");
 
         Stats.Diamonds = price;
         int coins = Stats.Coins;
@@ -155,7 +155,7 @@ public class PlaneTests : GameTest
         Assert.Equal("Complete for  : " + (offer.Level + offer.ItemAmount / 10), Text("NotEnoughItemsPopup/CompleteLabel"));
         Do("tap CompleteForDiamondsButton");
         Assert.NotNull(Player.Find("InAppPopup"));
-        Do("tap exitPopUp");
+        Do("tap InAppPopup/ExitButton");
 
         Inventory[offer.PlayerInventoryItemReferenceIndex].ItemAmount = offer.ItemAmount + 1;
         int coins = Stats.Coins;

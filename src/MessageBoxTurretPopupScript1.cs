@@ -58,14 +58,13 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 
     /// <summary>
     /// The saved tier picks the diamond price: 0 costs 5, 1 costs 50 and 2 costs 100. The balance
-    /// must be strictly greater than the price, so 50 diamonds cannot buy tier 2, but 51 can and
-    /// leave 1.
+    /// must reach the price, so 50 diamonds buy tier 2 and leave 0.
     /// </summary>
     public void OnContinueClicked()
 	{	
 		if (PlayerPrefs.GetInt ("Turret1") == 1) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 50) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 50) 
 			{
 				print ("turret 2 purchased");
 
@@ -74,6 +73,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 				// Armor is read and rewritten in one step. With no saved value GetInt gives 0, so
 				// the first grant stores 50 and the next one stores 100.
 				PlayerPrefs.SetInt ("Armor",50+PlayerPrefs.GetInt ("Armor"));
+				PlayerPrefs.SetInt ("armorValueMax",50+PlayerPrefs.GetInt ("armorValueMax"));
 				PlayerPrefs.GetInt ("Armor");
 				GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds -= 50; 
 				Turret1.SetActive (false);
@@ -97,7 +97,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 		} 
 		else if (PlayerPrefs.GetInt ("Turret1") == 2) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 100) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 100) 
 			{
 				print ("turret 3rd purchase");
 
@@ -127,7 +127,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 		else 
 		{
 			
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 5) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 5) 
 			{
 				print ("turret 1 purchased");
 
@@ -170,14 +170,14 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 	}
 
 	/// <summary>
-	/// Mirrors OnContinueClicked, but spends coins at 500, 1500 and 5000 with the same strict
-	/// comparison, so exactly 500 coins cannot buy tier 1.
+	/// Mirrors OnContinueClicked, but spends coins at 500, 1500 and 5000 with the same
+	/// comparison, so exactly 500 coins buy tier 1.
 	/// </summary>
 	public void OnContinueClickedCoins()
 	{	
 		if (PlayerPrefs.GetInt ("Turret1") == 1) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 1500) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 1500) 
 			{
 				print ("turret 2 purchased");
 
@@ -203,7 +203,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 		} 
 		else if (PlayerPrefs.GetInt ("Turret1") == 2) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 5000) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 5000) 
 			{
 				print ("turret 3rd purchase");
 
@@ -230,7 +230,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 		else 
 		{
 
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 500) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 500) 
 			{
 				print ("turret 1 purchased");
 

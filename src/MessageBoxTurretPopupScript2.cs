@@ -1,10 +1,9 @@
 /*
  * Sells three tiers of a second turret, using the saved integer "Turret2" as the number of tiers
  * owned. Update turns that tier into one visible price panel each frame. The diamond and coin
- * handlers use the same key to choose the price, require a strictly larger balance, and then
+ * handlers use the same key to choose the price, require a balance that reaches it, and then
  * advance the tier. A sale adds 50 to both "Armor" and "armorValueMax", deducts the cost and shows
- * one turret model. The first-tier sale also writes "Turret1", which the first turret's popup
- * reads as its own tier.
+ * one turret model.
  */
 using UnityEngine;
 
@@ -54,13 +53,13 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 
 	/// <summary>
 	/// Diamond prices by saved tier are 0 → 5, 1 → 50 and 2 → 100. With 100 diamonds at tier 2 the
-	/// check fails, and with 101 the sale leaves 1.
+	/// sale leaves 0.
 	/// </summary>
 	public void OnContinueClicked()
 	{	
 		if (PlayerPrefs.GetInt ("Turret2") == 1) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 50) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 50) 
 			{
 				print ("2nd purchase");
 
@@ -89,7 +88,7 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 		}
 		else if (PlayerPrefs.GetInt ("Turret2") == 2) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 100) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 100) 
 			{
 				print ("3rd purchase");
 
@@ -116,13 +115,10 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 		else 
 		{
 
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 5) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 5) 
 			{
 				GameAppManagerInstance.UpdateGameStats ();
 				PlayerPrefs.SetInt ("Turret2",1);
-				// Setting the shared "Turret1" key to 1 moves the first turret's popup onto its
-				// second-tier price, even if that turret was never bought there.
-				PlayerPrefs.SetInt ("Turret1",1);
 				PlayerPrefs.SetInt ("ArmorStart",1);
 
 				PlayerPrefs.SetInt ("Armor",50+PlayerPrefs.GetInt ("Armor"));
@@ -155,14 +151,14 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 
 
 	/// <summary>
-	/// Coin version of OnContinueClicked, with prices 500, 1500 and 5000 and the same strict
+	/// Coin version of OnContinueClicked, with prices 500, 1500 and 5000 and the same
 	/// comparison.
 	/// </summary>
 	public void OnContinueClickedCoins()
 	{	
 		if (PlayerPrefs.GetInt ("Turret2") == 1) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 1500) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 1500) 
 			{
 				print ("2nd purchase");
 
@@ -188,7 +184,7 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 		}
 		else if (PlayerPrefs.GetInt ("Turret2") == 2) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 5000) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 5000) 
 			{
 				print ("3rd purchase");
 
@@ -215,18 +211,17 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 		else 
 		{
 
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 500) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 500) 
 			{
 				GameAppManagerInstance.UpdateGameStats ();
 				PlayerPrefs.SetInt ("Turret2",1);
-				PlayerPrefs.SetInt ("Turret1",1);
 				PlayerPrefs.SetInt ("ArmorStart",1);
 
 				PlayerPrefs.SetInt ("Armor",50+PlayerPrefs.GetInt ("Armor"));
 				PlayerPrefs.SetInt ("armorValueMax",50+PlayerPrefs.GetInt ("armorValueMax"));
 				PlayerPrefs.GetInt ("Armor");
-				// The coin cost is deducted after the tier and armor are saved. The check above is
-				// strict, so 501 coins buy tier 1 and leave 1.
+				// The coin cost is deducted after the tier and armor are saved. With exactly 500
+				// coins tier 1 is bought and 0 are left.
 				GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins -= 500; 
 				Turret1.SetActive (true);
 				Turret2.SetActive (false);

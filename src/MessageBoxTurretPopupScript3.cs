@@ -1,10 +1,9 @@
 /*
  * Sells three tiers of a third turret, keeping progress in the saved integer "Turret3". Each frame
  * Update shows the price panel that matches that tier. The diamond and coin handlers choose the
- * price from the same key and sell only when the balance is strictly higher. A sale writes the
+ * price from the same key and sell only when the balance reaches it. A sale writes the
  * next tier, adds 50 to "Armor" and "armorValueMax", deducts the price, hides the container and
- * leaves one turret model active. A first-tier sale also writes 1 into "Turret1", the key the
- * first turret's popup uses.
+ * leaves one turret model active.
  */
 using UnityEngine;
 
@@ -53,14 +52,14 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 	}
 
 	/// <summary>
-	/// Diamond costs are 5, 50 and 100 for saved tiers 0, 1 and 2. Because the comparison is
-	/// strict, 5 diamonds are not enough for tier 1.
+	/// Diamond costs are 5, 50 and 100 for saved tiers 0, 1 and 2. 5 diamonds are enough
+	/// for tier 1.
 	/// </summary>
 	public void OnContinueClicked()
 	{	
 		if (PlayerPrefs.GetInt ("Turret3") == 1) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 50) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 50) 
 			{
 				print ("2nd purchase");
 
@@ -90,7 +89,7 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 		} 
 		else if (PlayerPrefs.GetInt ("Turret3") == 2) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 100) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 100) 
 			{
 				print ("3rd purchase");
 
@@ -117,13 +116,10 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 		else 
 		{
 		
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 5) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 5) 
 			{
 				GameAppManagerInstance.UpdateGameStats ();
 				PlayerPrefs.SetInt ("Turret3",1);
-				// This sale also writes the shared "Turret1" key, so afterwards the first turret's
-				// popup prices its own second tier.
-				PlayerPrefs.SetInt ("Turret1",1);
 				// ArmorStart is set only on a first-tier sale.
 				PlayerPrefs.SetInt ("ArmorStart",1);
 
@@ -158,13 +154,13 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 
 	/// <summary>
 	/// Coin version of the diamond handler, with costs 500, 1500 and 5000. At tier 2 with 5000
-	/// coins the check fails; with 5001 the sale leaves 1.
+	/// coins the sale leaves 0.
 	/// </summary>
 	public void OnContinueClickedCoins()
 	{	
 		if (PlayerPrefs.GetInt ("Turret3") == 1) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 1500) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 1500) 
 			{
 				print ("2nd purchase");
 
@@ -190,7 +186,7 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 		}
 		else if (PlayerPrefs.GetInt ("Turret3") == 2) 
 		{
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 5000) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 5000) 
 			{
 				print ("3rd purchase");
 
@@ -217,11 +213,10 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 		else 
 		{
 
-			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 500) 
+			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 500) 
 			{
 				GameAppManagerInstance.UpdateGameStats ();
 				PlayerPrefs.SetInt ("Turret3",1);
-				PlayerPrefs.SetInt ("Turret1",1);
 				PlayerPrefs.SetInt ("ArmorStart",1);
 
 				PlayerPrefs.SetInt ("Armor",50+PlayerPrefs.GetInt ("Armor"));

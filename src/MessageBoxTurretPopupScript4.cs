@@ -52,7 +52,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
     {
         if (PlayerPrefs.GetInt("Turret4") == 1)
         {
-            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 50)
+            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 50)
             {
                 GameAppManagerInstance.UpdateGameStats();
                 PlayerPrefs.SetInt("Turret4", 2);
@@ -74,7 +74,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
         }
         else if (PlayerPrefs.GetInt("Turret4") == 2)
         {
-            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 100)
+            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 100)
             {
                 GameAppManagerInstance.UpdateGameStats();
                 PlayerPrefs.SetInt("Turret4", 3);
@@ -96,11 +96,10 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
         }
         else
         {
-            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds > 5)
+            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 5)
             {
                 GameAppManagerInstance.UpdateGameStats();
                 PlayerPrefs.SetInt("Turret4", 1);
-                PlayerPrefs.SetInt("Turret1", 1);
                 PlayerPrefs.SetInt("ArmorStart", 1);
                 PlayerPrefs.SetInt("Armor", 50 + PlayerPrefs.GetInt("Armor"));
                 PlayerPrefs.SetInt("armorValueMax", 50 + PlayerPrefs.GetInt("armorValueMax"));
@@ -134,7 +133,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
     {
         if (PlayerPrefs.GetInt("Turret4") == 1)
         {
-            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 1500)
+            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 1500)
             {
                 GameAppManagerInstance.UpdateGameStats();
                 PlayerPrefs.SetInt("Turret4", 2);
@@ -156,7 +155,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
         }
         else if (PlayerPrefs.GetInt("Turret4") == 2)
         {
-            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 5000)
+            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 5000)
             {
                 GameAppManagerInstance.UpdateGameStats();
                 PlayerPrefs.SetInt("Turret4", 3);
@@ -178,11 +177,10 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
         }
         else
         {
-            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins > 500)
+            if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 500)
             {
                 GameAppManagerInstance.UpdateGameStats();
                 PlayerPrefs.SetInt("Turret4", 1);
-                PlayerPrefs.SetInt("Turret1", 1);
                 PlayerPrefs.SetInt("ArmorStart", 1);
                 PlayerPrefs.SetInt("Armor", 50 + PlayerPrefs.GetInt("Armor"));
                 PlayerPrefs.SetInt("armorValueMax", 50 + PlayerPrefs.GetInt("armorValueMax"));

@@ -23,6 +23,7 @@ public static class GameScene
         StaticTile(sceneryLayer, "WheelOfFortune", popupBase, app.GetPopupPrefab(4));
         Plane(world.transform.Find("WorldBase").gameObject, popupBase, app.GetPopupPrefab(1));
         Customer(world.transform.Find("WorldBase").gameObject, popupBase, app.GetPopupPrefab(2));
+        WorldMapParts.Build(Child(root, "WorldMapLayer"));
         NamedMachines.Build(Child(world.transform.Find("WorldBase").gameObject, "NamedMachineLayer"));
         BuildHUD(root, popupBase, world);
 

@@ -11,13 +11,15 @@ public class EventDelegate
 {
     public MonoBehaviour target;
     public string methodName;
+    public int parameter;
 
     public EventDelegate() { }
     public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
+    public EventDelegate(MonoBehaviour target, string methodName, int parameter) : this(target, methodName) { this.parameter = parameter; }
 
     public void Execute()
     {
-        if (target != null && target.enabled) Messages.Invoke(target, methodName, null, false);
+        if (target != null && target.enabled) Messages.Invoke(target, methodName, parameter, false);
     }
 
     public static void Execute(List<EventDelegate> list)

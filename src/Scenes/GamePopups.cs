@@ -148,10 +148,7 @@ public static class GamePopups
         GameObject dispatch = Button(prefab, "4_PlaneButton", prefab, "DispatchOrderClicked");
         dispatch.AddComponent<UIButton>();
         Button(prefab, "5_DiscardButton", prefab, "DiscardOrderClicked");
-        popup.NotEnoughItemAmountPopup = Sprite(prefab, "NotEnoughItemsPopup", "popup_background", false).gameObject;
-        popup.CompleteByDiamondsLabel = Label(popup.NotEnoughItemAmountPopup, "CompleteLabel");
-        Button(popup.NotEnoughItemAmountPopup, "CompleteForDiamondsButton", prefab, "OnCompleteForDiamondsClicked");
-        Button(popup.NotEnoughItemAmountPopup, "CancelButton", prefab, "OnExitButtonClicked");
+        popup.NotEnoughItemAmountPopup = NotEnoughItemsPopup(prefab, "OnExitButtonClicked", out popup.CompleteByDiamondsLabel);
         popup.NoAdvertismentPopup = Label(prefab, "NoAdvertisementPopup", "No advertisement available, try again later", false).gameObject;
         return prefab;
     }
@@ -171,12 +168,19 @@ public static class GamePopups
         Button(prefab, "YesSureButton", prefab, "OnYesSureClicked");
         Button(prefab, "NoSorryButton", prefab, "OnNoSorryClicked");
         Button(prefab, "PleaseWaitButton", prefab, "OnPleaseWaitClicked");
-        popup.NotEnoughItemAmountPopup = Sprite(prefab, "NotEnoughItemsPopup", "popup_background", false).gameObject;
-        popup.CompleteByDiamondsLabel = Label(popup.NotEnoughItemAmountPopup, "CompleteLabel");
-        Button(popup.NotEnoughItemAmountPopup, "CompleteForDiamondsButton", prefab, "OnCompleteForDiamondsClicked");
-        Button(popup.NotEnoughItemAmountPopup, "CancelButton", prefab, "OnNotEnoughItemPopupClicked");
+        popup.NotEnoughItemAmountPopup = NotEnoughItemsPopup(prefab, "OnNotEnoughItemPopupClicked", out popup.CompleteByDiamondsLabel);
         prefab.transform.Find("ExitButton").GetComponent<UIButtonMessage>().functionName = "OnPleaseWaitClicked";
         return prefab;
+    }
+
+    // The offer to complete an order for diamonds when items are short
+    static GameObject NotEnoughItemsPopup(GameObject prefab, string cancelFunction, out UILabel completeLabel)
+    {
+        GameObject popup = Sprite(prefab, "NotEnoughItemsPopup", "popup_background", false).gameObject;
+        completeLabel = Label(popup, "CompleteLabel");
+        Button(popup, "CompleteForDiamondsButton", prefab, "OnCompleteForDiamondsClicked");
+        Button(popup, "CancelButton", prefab, cancelFunction);
+        return popup;
     }
 
     static GameObject PurchasePopupPrefab()

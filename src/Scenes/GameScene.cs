@@ -249,27 +249,29 @@ public static class GameScene
         hud.InAppPopPrefab = GamePopups.InAppPopupPrefab();
 
         // Crop shop
-        GameObject cropShop = Child(hudObject, "CropShop", false);
-        hud.CropInventoryTweenPosition = TweenPosition(cropShop, new Vector3(0, -600, 0), new Vector3(0, -300, 0), 0.3f);
-        hud.CropScrollView = Child(cropShop, "CropScrollView");
-        hud.CropScrollView.AddComponent<UIScrollView>();
-        hud.CropInventoryGrid = Child(hud.CropScrollView, "CropGrid").AddComponent<UIGrid>();
-        hud.CropInventoryGrid.cellWidth = 160;
-        Button(cropShop, "CropLeftSlideButton", hudObject, "OnCropInventoryLeftSlideButton");
-        Button(cropShop, "CropRightSlideButton", hudObject, "OnCropInventoryRightSlideButton");
+        GameObject cropShop = ShopPanel(hudObject, "Crop", out hud.CropInventoryTweenPosition, out hud.CropInventoryGrid);
+        hud.CropScrollView = hud.CropInventoryGrid.transform.parent.gameObject;
         hud.HelpMenu = Label(cropShop, "HelpMenu", "Drag a pod onto an empty plot to plant it", false).gameObject;
         hud.CropShopInventoryItemPrefab = CropShopItemPrefab();
 
         // Machine shop
-        GameObject machineShop = Child(hudObject, "MachineShop", false);
-        hud.MachineInventoryTweenPosition = TweenPosition(machineShop, new Vector3(0, -600, 0), new Vector3(0, -300, 0), 0.3f);
-        hud.MachineScrollView = Child(machineShop, "MachineScrollView");
-        hud.MachineScrollView.AddComponent<UIScrollView>();
-        hud.MachineInventoryGrid = Child(hud.MachineScrollView, "MachineGrid").AddComponent<UIGrid>();
-        hud.MachineInventoryGrid.cellWidth = 160;
-        Button(machineShop, "MachineLeftSlideButton", hudObject, "OnMachineInventoryLeftSlideButton");
-        Button(machineShop, "MachineRightSlideButton", hudObject, "OnMachineInventoryRightSlideButton");
+        ShopPanel(hudObject, "Machine", out hud.MachineInventoryTweenPosition, out hud.MachineInventoryGrid);
+        hud.MachineScrollView = hud.MachineInventoryGrid.transform.parent.gameObject;
         hud.MachineShopInventoryItemPrefab = MachineShopItemPrefab();
+    }
+
+    // A shop tab that slides in: its scroll view with the grid of cards and the slide buttons
+    static GameObject ShopPanel(GameObject hudObject, string kind, out TweenPosition slide, out UIGrid grid)
+    {
+        GameObject shop = Child(hudObject, kind + "Shop", false);
+        slide = TweenPosition(shop, new Vector3(0, -600, 0), new Vector3(0, -300, 0), 0.3f);
+        GameObject scrollView = Child(shop, kind + "ScrollView");
+        scrollView.AddComponent<UIScrollView>();
+        grid = Child(scrollView, kind + "Grid").AddComponent<UIGrid>();
+        grid.cellWidth = 160;
+        Button(shop, kind + "LeftSlideButton", hudObject, "On" + kind + "InventoryLeftSlideButton");
+        Button(shop, kind + "RightSlideButton", hudObject, "On" + kind + "InventoryRightSlideButton");
+        return shop;
     }
 
     // The ad buttons, their reward and not-ready popups and the sign that an ad is available

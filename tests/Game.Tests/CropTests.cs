@@ -4,7 +4,6 @@ using Xunit;
 
 public class CropTests : GameTest
 {
-    PlayerStatisticsScript Stats { get { return App.GamePlayerManager.PlayerStats; } }
 
     [Fact]
     public void CropShopOpensPagesAndUnlocksCardsAtTheirLevel()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -24,6 +25,17 @@ public abstract class GameTest : IDisposable
     }
 
     protected GameAppManagerScript App { get { return GameAppManagerScript.Instance; } }
+    protected PlayerStatisticsScript Stats { get { return App.GamePlayerManager.PlayerStats; } }
+    protected List<PlayerInventoryItemScript> Inventory { get { return App.GamePlayerManager.PlayerInventoryList; } }
+
+    // Every inventory item at that amount
+    protected void Stock(int amount)
+    {
+        foreach (PlayerInventoryItemScript item in Inventory)
+        {
+            item.ItemAmount = amount;
+        }
+    }
 
     // A new start of the program at the scene, as the engine does
     protected void Start(string scene)

@@ -4,17 +4,7 @@ using Xunit;
 
 public class MachineTests : GameTest
 {
-    PlayerStatisticsScript Stats { get { return App.GamePlayerManager.PlayerStats; } }
-    List<PlayerInventoryItemScript> Inventory { get { return App.GamePlayerManager.PlayerInventoryList; } }
     GameWorldItemDataScript Bakery { get { return App.GameWorldManager.GameWorldItemList[0]; } }
-
-    void Stock(int amount)
-    {
-        foreach (PlayerInventoryItemScript item in Inventory)
-        {
-            item.ItemAmount = amount;
-        }
-    }
 
     [Fact]
     public void LockedMachineShowsItsLevelThenIsRepairedAndActivated()

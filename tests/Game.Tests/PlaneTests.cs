@@ -5,8 +5,6 @@ using Xunit;
 
 public class PlaneTests : GameTest
 {
-    PlayerStatisticsScript Stats { get { return App.GamePlayerManager.PlayerStats; } }
-    List<PlayerInventoryItemScript> Inventory { get { return App.GamePlayerManager.PlayerInventoryList; } }
     PlaneOffersItemStateScript Note(int i) { return App.GameInventoryManager.PlaneOffersStateList[i]; }
     PlaneOffersItemDataScript Offer(int i) { return App.GameInventoryManager.PlaneOffersList[Note(i).PlaneOfferDataListIndex]; }
 
@@ -15,10 +13,7 @@ public class PlaneTests : GameTest
         StartGame();
         Stats.Experience = 200;
         App.UpdateGameStats();
-        foreach (PlayerInventoryItemScript item in Inventory)
-        {
-            item.ItemAmount = stock;
-        }
+        Stock(stock);
         App.GameWorldManager.GameWorldItemList[15].CurrentState.StateType = GameWorldItemState.MS_ACTIVE;
         Do("tap Plane");
     }

@@ -7,7 +7,6 @@ using Xunit;
 
 public class ServiceTests : GameTest
 {
-    PlayerStatisticsScript Stats { get { return App.GamePlayerManager.PlayerStats; } }
 
     [Fact]
     public void SoundStartsOnTogglesAndIsKeptAndVolumeMovesInSteps()

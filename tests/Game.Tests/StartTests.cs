@@ -46,4 +46,21 @@ public class StartTests : GameTest
         Start("LoadingScene");
         Assert.Equal("321", Text("HUD/Stats/CoinsLabel"));
     }
+
+    [Fact]
+    public void FirstStartImportsTheOlderVersionsSavedProgress()
+    {
+        PlayerPrefs.SetInt("GanjaFarm_GameStats_Currencies_cash", 777);
+        PlayerPrefs.SetInt("GanjaFarm_GameStats_Progress_level", 3);
+        PlayerPrefs.SetInt("GanjaFarm_Inventory_Harvest_shroom", 12);
+        StartGame();
+        Assert.Equal("777", Text("HUD/Stats/CoinsLabel"));
+        Assert.Equal("3", Text("HUD/Stats/LevelLabel"));
+        Assert.Equal(12, App.GamePlayerManager.PlayerInventoryList[1].ItemAmount);
+
+        App.GamePlayerManager.PlayerStats.Coins = 5;
+        App.UpdateGameStats();
+        Start("LoadingScene");
+        Assert.Equal("5", Text("HUD/Stats/CoinsLabel"));
+    }
 }

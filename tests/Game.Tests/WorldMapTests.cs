@@ -6,8 +6,6 @@ using Xunit;
 
 public class WorldMapTests : GameTest
 {
-    PlayerStatisticsScript Stats { get { return App.GamePlayerManager.PlayerStats; } }
-    List<PlayerInventoryItemScript> Inventory { get { return App.GamePlayerManager.PlayerInventoryList; } }
 
     void StartAtLevel(int level)
     {

@@ -160,6 +160,8 @@ namespace UnityEngine
         static void Show(Transform t, int depth, TextWriter output)
         {
             if (!t.gameObject.activeInHierarchy) return;
+            // A faded widget hides its children too, as NGUI multiplies alpha down the hierarchy
+            if (t.gameObject.GetComponents<UIRect>().Any(r => r.alpha <= 0.01f)) return;
             string shown = Describe(t.gameObject);
             if (shown != null) output.WriteLine(new string(' ', depth * 2) + t.gameObject.name + shown);
             foreach (Transform child in t.children.ToList()) Show(child, shown != null ? depth + 1 : depth, output);
@@ -170,7 +172,7 @@ namespace UnityEngine
             string shown = null;
             foreach (Component c in go.components)
             {
-                if (c is UIWidget w && (!w.enabled || w.alpha <= 0.01f)) continue;
+                if (c is UIWidget w && !w.enabled) continue;
                 if (c is UILabel label) shown += " \"" + label.text.Replace("\n", "\\n") + "\"";
                 else if (c is UISprite sprite) shown += " [" + sprite.spriteName + "]";
                 else if (c is Text text && text.enabled) shown += " \"" + text.text.Replace("\n", "\\n") + "\"";

@@ -18,8 +18,6 @@ public abstract class UITweener : MonoBehaviour
     float factor, startTime = -1;
     bool forward = true;
 
-    public float tweenFactor { get { return factor; } set { factor = Mathf.Clamp01(value); } }
-
     void OnEnable() { startTime = -1; }
 
     void Update()
@@ -87,7 +85,6 @@ public abstract class UITweener : MonoBehaviour
     }
     public void PlayForward() { Play(true); }
     public void PlayReverse() { Play(false); }
-    public void Toggle() { Play(!forward); }
 
     public void ResetToBeginning()
     {

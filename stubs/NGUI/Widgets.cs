@@ -44,12 +44,10 @@ public class UIPanel : UIRect
 
 public class UIRoot : MonoBehaviour { }
 
-// Lays its active children out in a row (or in rows of maxPerLine) of cellWidth by cellHeight.
+// Lays its active children out in a row, cellWidth apart.
 public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200;
-    public float cellHeight = 200;
-    public int maxPerLine;
     public bool repositionNow;
 
     void Start() { Reposition(); }
@@ -65,8 +63,7 @@ public class UIGrid : MonoBehaviour
         foreach (Transform child in transform)
         {
             if (!child.gameObject.activeSelf) continue;
-            int x = maxPerLine > 0 ? i % maxPerLine : i, y = maxPerLine > 0 ? i / maxPerLine : 0;
-            child.localPosition = new Vector3(x * cellWidth, -y * cellHeight, child.localPosition.z);
+            child.localPosition = new Vector3(i * cellWidth, 0, child.localPosition.z);
             i++;
         }
     }
@@ -87,10 +84,7 @@ public class UIDragScrollView : MonoBehaviour
     public UIScrollView scrollView;
 }
 
-public class UIDragObject : MonoBehaviour
-{
-    public Transform target;
-}
+public class UIDragObject : MonoBehaviour { }
 
 public class UIInput : MonoBehaviour
 {
@@ -121,16 +115,8 @@ public static class NGUITools
         return go;
     }
 
-    public static GameObject AddChild(GameObject parent)
-    {
-        GameObject go = new GameObject("GameObject");
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        return go;
-    }
-
     public static void MarkParentAsChanged(GameObject go) { }
 
     public static int RandomRange(int min, int max) { return min == max ? min : UnityEngine.Random.Range(min, max + 1); }
 
-    public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
 }

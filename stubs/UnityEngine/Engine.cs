@@ -209,16 +209,6 @@ namespace UnityEngine
             }
             c.done = true;
         }
-
-        internal static IEnumerator InvokeLater(MonoBehaviour owner, string methodName, float time, float repeat)
-        {
-            yield return new WaitForSeconds(time);
-            do
-            {
-                Call(owner, methodName);
-                if (repeat >= 0) yield return new WaitForSeconds(repeat);
-            } while (repeat >= 0);
-        }
     }
 
     // Instantiate: copies the tree, its components and their serialized fields (public or
@@ -240,7 +230,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
         {
-            GameObject copy = new GameObject(source.name) { layer = source.layer, tag = source.tag, active = source.active };
+            GameObject copy = new GameObject(source.name) { layer = source.layer, active = source.active };
             map[source] = copy;
             Transform st = source.transform, ct = copy.transform;
             ct.localPosition = st.localPosition; ct.localRotation = st.localRotation; ct.localScale = st.localScale;

@@ -33,7 +33,6 @@ namespace UnityEngine
         public static void OpenURL(string url) { Console.Out.WriteLine("open URL: " + url); }
         public static void Quit() { Engine.QuitRequested = true; }
         public static void LoadLevel(string name) { Engine.LoadScene(name); }
-        public static string loadedLevelName { get { return Engine.CurrentScene; } }
     }
 
     public class TextAsset : Object
@@ -75,14 +74,9 @@ namespace UnityEngine
         static void Set(string key, object value) { Values[key] = value; System.IO.File.WriteAllText(File, JsonConvert.SerializeObject(values)); }
 
         public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out object v) && (v is long || v is int) ? Convert.ToInt32(v) : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0) { return Values.TryGetValue(key, out object v) && (v is double || v is float) ? Convert.ToSingle(v) : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, (double)value); }
-        public static void SetString(string key, string value) { Set(key, value); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Set(key, null); Values.Remove(key); }
-        public static void Save() { }
     }
 
     // The player log: standard error.
@@ -101,7 +95,6 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; }
@@ -115,10 +108,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
         public bool loop;
-        public void Play() { }
-        public void Stop() { }
         public void PlayOneShot(AudioClip clip) { }
     }
 
@@ -133,7 +123,6 @@ namespace UnityEngine
         public float orthographicSize = 1;
         public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
         public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
-        public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
     }
 
     public static class Input
@@ -156,7 +145,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 angularVelocity;
-        public bool isKinematic, useGravity;
     }
 
     public class Renderer : Component
@@ -173,12 +161,10 @@ namespace UnityEngine
     }
     public class Light : Behaviour { public Color color = Color.white; }
 
-    // Plays the object's clip; the scripts only start it.
+    // The object's clip: no art here, so playing shows nothing.
     public class Animation : Behaviour
     {
-        public bool isPlaying { get; private set; }
-        public bool Play() { isPlaying = true; return true; }
-        public void Stop() { isPlaying = false; }
+        public bool Play() { return true; }
     }
 
     public struct LayerMask

@@ -122,7 +122,7 @@ public class GameAppManagerScript : MonoBehaviour {
 
     public UIAtlas GetAtlas(int index)
     {
-        return index < AtlasList.Count ? AtlasList[index] : null;
+        return AtlasList[index];
     }
 
     // Called after every change of coins, diamonds or experience

@@ -22,7 +22,7 @@ public class TweenRotationNote : UITweener
 		{
 			if (mTrans == null)
 			{
-				mTrans = null;
+				mTrans = transform;
 			}
 			return mTrans;
 		}

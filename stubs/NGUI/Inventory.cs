@@ -70,6 +70,11 @@ public abstract class UIItemSlot : MonoBehaviour
     protected abstract InvGameItem observedItem { get; }
     protected abstract InvGameItem Replace(InvGameItem item);
 
+    // The item held by the pointer: a click swaps it with the slot's item
+    static InvGameItem heldItem;
+
+    void OnClick() { heldItem = Replace(heldItem); }
+
     void Update()
     {
         InvGameItem item = observedItem;

@@ -1,5 +1,5 @@
 // Stand-in for the device's touch screen and display: the typed commands of the host (tap, drag,
-// swipe, pinch, wait, show, quit) are delivered here as NGUI's camera, EasyTouch and uGUI would
+// swipe, pinch, rightclick, wait, show, quit) are delivered here as NGUI's camera, EasyTouch and uGUI would
 // deliver touches, and the screen is printed as text. Tests call the same code.
 using System;
 using System.Globalization;
@@ -32,6 +32,7 @@ namespace UnityEngine
                     case "drag": Drag(Find(words, 1), Find(words, 2)); break;
                     case "swipe": Swipe(Find(words, 1), float.Parse(words[2], CultureInfo.InvariantCulture)); break;
                     case "type": (Find(words, 1).GetComponent<UIInput>() ?? throw new ArgumentException(words[1] + " is no input field")).value = words.Length > 2 ? string.Join(" ", words.Skip(2)) : string.Empty; break;
+                    case "rightclick": Input.mouseButtons[1] = true; Engine.Frame(); Input.mouseButtons[1] = false; break;
                     case "pinch": Pinch(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
                     case "wait": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); return !Engine.QuitRequested;
                     case "show": Show(output); return true;
@@ -114,6 +115,8 @@ namespace UnityEngine
             CheckTouchable(go);
             Gesture gesture = new Gesture { pickObject = go, position = go.transform.position };
             PointerEventData data = new PointerEventData { pointerPress = go };
+            Pointer(go);
+            Input.mouseButtons[0] = true;
             EasyTouch.RaiseTouchStart(gesture);
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             EasyTouch.RaiseDragStart(gesture);
@@ -122,6 +125,7 @@ namespace UnityEngine
             Vector3 delta = onto.transform.position - go.transform.position;
             go.SendMessage("OnDrag", (Vector2)delta, SendMessageOptions.DontRequireReceiver);
             gesture.position = onto.transform.position;
+            Pointer(onto);
             EasyTouch.RaiseDrag(gesture);
             foreach (IDragHandler h in go.GetComponents<IDragHandler>()) h.OnDrag(data);
             Collider mine = go.GetComponent<Collider>(), theirs = onto.GetComponent<Collider>();
@@ -131,8 +135,17 @@ namespace UnityEngine
             Engine.Frame();
             foreach (IEndDragHandler h in go.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            Input.mouseButtons[0] = false;
             EasyTouch.RaiseDragEnd(gesture);
             EasyTouch.RaiseTouchUp(gesture);
+        }
+
+        // The mouse over the object: its screen point seen from the main camera
+        static void Pointer(GameObject go)
+        {
+            Camera camera = Camera.main;
+            Vector3 point = go.transform.position - (camera != null ? camera.transform.position : Vector3.zero);
+            Input.mousePosition = new Vector3(point.x, point.y, 0);
         }
 
         public static void Swipe(GameObject go, float angle)

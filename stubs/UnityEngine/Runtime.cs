@@ -122,13 +122,15 @@ namespace UnityEngine
     {
         public float orthographicSize = 1;
         public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
+        // A screen point is measured from the camera's centre, one unit a world unit; z is the depth.
+        public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.position + p; }
     }
 
     public static class Input
     {
         public static Vector3 mousePosition;
-        public static bool GetMouseButton(int button) { return false; }
+        internal static readonly bool[] mouseButtons = new bool[3];
+        public static bool GetMouseButton(int button) { return mouseButtons[button]; }
     }
 
     public class Collider : Component
@@ -156,8 +158,10 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         readonly Vector3[] positions = new Vector3[2];
-        public void SetColors(Color start, Color end) { }
+        public Color startColor = Color.white, endColor = Color.white;
+        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
         public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+        public Vector3 GetPosition(int index) { return positions[index]; }
     }
     public class Light : Behaviour { public Color color = Color.white; }
 

@@ -21,7 +21,10 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Engine.Reset();
-        Directory.Delete(folder, true);
+        if (Directory.Exists(folder))
+        {
+            Directory.Delete(folder, true);
+        }
     }
 
     protected GameAppManagerScript App { get { return GameAppManagerScript.Instance; } }

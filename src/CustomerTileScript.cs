@@ -206,7 +206,6 @@ public class CustomerTileScript : BaseTileScript
 		{
 			CurrentCustomerOfferIndex = 0;
 		}
-		TileStateList.Clear();
 		if (TileStateList.Count == 0)
 		{
 			for (i = 0; i < GameAppManagerInstance.GameInventoryManager.CustomerInventoryItemList[CurrentCustomerIndex].CustomerSpriteList.Count; i++)

@@ -44,8 +44,8 @@ public class MessageTurretRefill : BaseTileScript
         if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= CoinValue)
         {
             print("2nd purchase");
-            GameAppManagerInstance.UpdateGameStats();
             GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins -= CoinValue;
+            GameAppManagerInstance.UpdateGameStats();
             armorValueMax = PlayerPrefs.GetInt("armorValueMax"); 
             PlayerPrefs.SetInt("Armor", armorValueMax); 
             int armor = PlayerPrefs.GetInt("Armor");
@@ -65,8 +65,8 @@ public class MessageTurretRefill : BaseTileScript
         if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= GemsValue)
         {
             print("2nd purchase");
-            GameAppManagerInstance.UpdateGameStats();
             GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds -= GemsValue;
+            GameAppManagerInstance.UpdateGameStats();
             armorValueMax = PlayerPrefs.GetInt("armorValueMax"); 
             PlayerPrefs.SetInt("Armor", armorValueMax); 
             int armor = PlayerPrefs.GetInt("Armor");

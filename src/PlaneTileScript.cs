@@ -81,6 +81,7 @@ public class PlaneTileScript : BaseTileScript
         // The -1 argument has no effect, because UpgradeTileState replaces it with the saved state
         // index.
         UpgradeTileState(-1);
+        StartCoroutine(UpdateExclamationMark());
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,10 +12,26 @@ public class ScriptMissionTimer : MonoBehaviour
 
     private TimeHelperScript MissionTimer;
 
-    //Message from DeployToObjective
+    // A mission deployed before a restart goes on with the time it has left
+    void Start()
+    {
+        if (PlayerPrefs.GetInt("Mission" + MissionID + "Complete") == 1)
+        {
+            StartTimer((int)(double.Parse(PlayerPrefs.GetString("Mission" + MissionID + "EndTime"), CultureInfo.InvariantCulture) - TimeHelperScript.GetCurrentTime()));
+        }
+    }
+
+    //Message from DeployToObjective: marks the running mission with its end time
     public void StartProcess()
     {
-        MissionTimer = new TimeHelperScript(MissionDuration);
+        PlayerPrefs.SetInt("Mission" + MissionID + "Complete", 1);
+        PlayerPrefs.SetString("Mission" + MissionID + "EndTime", (TimeHelperScript.GetCurrentTime() + MissionDuration).ToString(CultureInfo.InvariantCulture));
+        StartTimer(MissionDuration);
+    }
+
+    void StartTimer(int seconds)
+    {
+        MissionTimer = new TimeHelperScript(seconds);
         MissionTimer.InitializeTimer();
         _timerText.gameObject.SetActive(true);
     }
@@ -35,6 +52,7 @@ public class ScriptMissionTimer : MonoBehaviour
             MissionTimer = null;
             _timerText.gameObject.SetActive(false);
             WorldMap.CompleteObjective(MissionID);
+            GameAppManagerScript.Instance.UpdateGameStats();
         }
     }
 }

@@ -127,6 +127,7 @@ public class ScriptUpgradeClone : BasePopupScript {
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[22].ItemAmount -= NailsRequired;
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[23].ItemAmount -= PlanksRequired;
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList [24].ItemAmount -= DuctTapeRequired;
+			GameAppManagerInstance.GamePlayerManager.SaveAppStoragePlayerInventoryData();
 			
 			PlayerPrefs.SetInt("MachineRepairClone", 2);
 			UpgradeColaPopUP.SetActive (false);
@@ -167,6 +168,7 @@ public class ScriptUpgradeClone : BasePopupScript {
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[22].ItemAmount -= NailsRequired;
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[23].ItemAmount -= PlanksRequired;
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList [24].ItemAmount -= DuctTapeRequired;
+			GameAppManagerInstance.GamePlayerManager.SaveAppStoragePlayerInventoryData();
 
 			PlayerPrefs.SetInt("MachineRepairClone", 3);
 			UpgradeColaPopUP.SetActive (false);

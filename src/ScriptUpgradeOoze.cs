@@ -129,6 +129,7 @@ public class ScriptUpgradeOoze : BasePopupScript {
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[22].ItemAmount -= NailsRequired; //remove nail amount
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[23].ItemAmount -= PlanksRequired; //remove plank amount
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[24].ItemAmount -= DuctTapeRequired; //remove ducktape amount
+			GameAppManagerInstance.GamePlayerManager.SaveAppStoragePlayerInventoryData();
 
 			//replace the object with a cleaner version
 			PlayerPrefs.SetInt("MachineRepairOoze", 2);
@@ -170,6 +171,7 @@ public class ScriptUpgradeOoze : BasePopupScript {
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[22].ItemAmount -= NailsRequired; //remove nail amount
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[23].ItemAmount -= PlanksRequired; //remove plank amount
 			GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[24].ItemAmount -= DuctTapeRequired; //remove ducktape amount
+			GameAppManagerInstance.GamePlayerManager.SaveAppStoragePlayerInventoryData();
 
 			//replace the object with a cleaner version
 			PlayerPrefs.SetInt("MachineRepairOoze", 3);

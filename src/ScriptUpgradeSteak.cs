@@ -122,6 +122,7 @@ public class ScriptUpgradeSteak : BasePopupScript
             GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[22].ItemAmount -= NailsRequired;
             GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[23].ItemAmount -= PlanksRequired;
             GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[24].ItemAmount -= DuctTapeRequired;
+            GameAppManagerInstance.GamePlayerManager.SaveAppStoragePlayerInventoryData();
             PlayerPrefs.SetInt("MachineRepairSteak", 2);//machine specific
             UpgradeColaPopUP.SetActive(false);
             GameAppManagerInstance.GameSoundManager.UnLockUpgradeSound.PlayOneShot(GameAppManagerInstance.GameSoundManager.UnLockUpgradeSound.clip);
@@ -157,6 +158,7 @@ public class ScriptUpgradeSteak : BasePopupScript
             GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[22].ItemAmount -= NailsRequired;
             GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[23].ItemAmount -= PlanksRequired;
             GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[24].ItemAmount -= DuctTapeRequired;
+            GameAppManagerInstance.GamePlayerManager.SaveAppStoragePlayerInventoryData();
             PlayerPrefs.SetInt("MachineRepairSteak", 3);//machine specific
             UpgradeColaPopUP.SetActive(false);
             GameAppManagerInstance.GameSoundManager.UnLockUpgradeSound.PlayOneShot(GameAppManagerInstance.GameSoundManager.UnLockUpgradeSound.clip);

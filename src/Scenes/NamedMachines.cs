@@ -35,6 +35,8 @@ public static class NamedMachines
         }
         Find(machine, "SufficientFundsLabel").SetActive(true);
         Find(machine, "DescriptionLabel").GetComponent<UILabel>().text = "Repair at level " + RepairLevel(script);
+        Find(machine, "SufficientFundsLabel").GetComponent<UILabel>().text = "Repair for " + RepairPrice(script) + " coins";
+        Find(machine, "InSufficientFundsLabel").GetComponent<UILabel>().text = "Not enough coins";
         TweenPosition(Find(machine, "DescriptionLabel"), Vector3.zero, new Vector3(0, 60, 0), 2f);
         TweenAlpha(Find(machine, "DescriptionLabel"), 1, 0, 2f);
 
@@ -82,7 +84,7 @@ public static class NamedMachines
             }
             GameObject child = field.Name == "UpgradeColaPopUP" ? upgrade
                 : field.Name == "MainMachine" || field.Name == "SteakMachine" ? machine
-                : field.Name.StartsWith("UpgradeButton") ? Button(upgrade, field.Name, upgrade, "UpgradePopUpBox" + field.Name.Substring(13))
+                : field.Name.StartsWith("UpgradeButton") ? Button(upgrade, field.Name, upgrade, "UpgradePopUpBox" + field.Name.Substring(13), false)
                 : field.Name.EndsWith("Labels") || field.Name.StartsWith("UpgradeRed") || field.Name.StartsWith("UpgradeGreen") ? Label(upgrade, field.Name).gameObject
                 : Sprite(upgrade, field.Name, "icon_upgradeitem_" + field.Name.ToLower()).gameObject;
             field.SetValue(script, child);
@@ -97,5 +99,11 @@ public static class NamedMachines
     static int RepairLevel(BaseTileScript machine)
     {
         return machine is ScriptZombieSteak ? 8 : machine is ScriptZombieClone ? 14 : machine is ScriptOozeMachine ? 15 : machine is ScriptGumZMachine ? 17 : 20;
+    }
+
+    // The coins each machine's PurchaseRepair asks
+    static int RepairPrice(BaseTileScript machine)
+    {
+        return machine is ScriptZombieSteak ? 2500 : machine is ScriptZombieClone ? 5000 : machine is ScriptOozeMachine ? 25000 : machine is ScriptGumZMachine ? 75000 : 100000;
     }
 }

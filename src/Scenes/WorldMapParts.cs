@@ -126,7 +126,7 @@ public static class WorldMapParts
         GameObject turrets = Child(parent, "Turrets");
         ScriptTurrentMain main = turrets.AddComponent<ScriptTurrentMain>();
         string[] slots = { "", "B", "C", "D" };
-        string[] counts = { "One", "Two", "Three" };
+        string[] counts = { "One", "Two", "Three", "Four" };
         GameObject[][] models = new GameObject[4][];
         GameObject[] empty = new GameObject[4];
         GameObject[] popups = new GameObject[4];
@@ -138,7 +138,7 @@ public static class WorldMapParts
             models[i] = new GameObject[3];
             for (int tier = 0; tier < 3; tier++)
             {
-                models[i][tier] = Button(slot, "Turret" + (tier + 1) + slots[i], turrets, "Turrent" + counts[tier] + slots[i], false);
+                models[i][tier] = Button(slot, "Turret" + (tier + 1) + slots[i], turrets, "Turrent" + counts[tier + 1] + slots[i], false);
                 models[i][tier].GetComponent<UISprite>().spriteName = "turret_tier" + (tier + 1);
             }
             UILabel description = Label(slot, "LockedDescription", "Turrets unlock at level 4", false);

@@ -18,7 +18,6 @@ namespace UnityEngine.Advertisements
         public static bool IsReady() { return Ready; }
         public static bool IsReady(string placementId) { return Ready; }
         public static void Show() { Show(null, null); }
-        public static void Show(string placementId) { Show(placementId, null); }
         public static void Show(string placementId, ShowOptions options)
         {
             Debug.Log("Advertisement shown: " + (placementId ?? "default"));

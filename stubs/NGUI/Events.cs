@@ -15,11 +15,10 @@ public class EventDelegate
 
     public EventDelegate() { }
     public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
-    public EventDelegate(MonoBehaviour target, string methodName, int parameter) : this(target, methodName) { this.parameter = parameter; }
 
     public void Execute()
     {
-        if (target != null && target.enabled) Messages.Invoke(target, methodName, parameter, false);
+        if (target != null && target.enabled) Messages.Invoke(target, methodName, parameter);
     }
 
     public static void Execute(List<EventDelegate> list)
@@ -36,7 +35,6 @@ public class UIButtonMessage : MonoBehaviour
     public GameObject target;
     public string functionName;
     public Trigger trigger = Trigger.OnClick;
-    public bool includeChildren;
 
     void OnClick() { if (trigger == Trigger.OnClick) Send(); }
     void OnPress(bool isPressed)

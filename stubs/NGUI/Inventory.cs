@@ -12,6 +12,7 @@ public class InvBaseItem
     public int id16;
     public string name;
     public Slot slot = Slot.None;
+    public GameObject attachment;
     public int minItemLevel = 1;
     public int maxItemLevel = 50;
 }
@@ -56,6 +57,10 @@ public class InvEquipment : MonoBehaviour
         if (item != null && item.baseItem != null && item.baseItem.slot != slot) return item;
         InvGameItem previous = GetItem(slot);
         if (item == null) items.Remove(slot); else items[slot] = item;
+        // The item's model goes on the attachment points of its slot under the equipment, or leaves
+        // them; the project holds InvAttachmentPoint, so it is found by its name
+        foreach (dynamic point in GetComponentsInChildren<MonoBehaviour>().Where(b => b.GetType().Name == "InvAttachmentPoint"))
+            if (point.slot == slot) point.Attach(item != null && item.baseItem != null ? item.baseItem.attachment : null);
         return previous;
     }
 
@@ -64,7 +69,6 @@ public class InvEquipment : MonoBehaviour
 
 public abstract class UIItemSlot : MonoBehaviour
 {
-    public UISprite icon;
     public UILabel label;
 
     protected abstract InvGameItem observedItem { get; }

@@ -110,7 +110,7 @@ namespace UnityEngine
             return Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled && b.awoken);
         }
         static bool Live(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
-        static void Call(Component c, string name) { Messages.Invoke(c, name, null, false); }
+        static void Call(Component c, string name) { Messages.Invoke(c, name, null); }
 
         internal static void Wake(Component c)
         {

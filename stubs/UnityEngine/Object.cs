@@ -28,8 +28,6 @@ namespace UnityEngine
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static void Destroy(Object o) { Engine.Destroy(o, 0); }
-        public static void Destroy(Object o, float t) { Engine.Destroy(o, t); }
-        public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -59,7 +57,6 @@ namespace UnityEngine
         internal bool active = true, keep, prefab;
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -88,8 +85,6 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
-            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (GetComponent(r.type) == null) AddComponent(r.type);
             if (activeInHierarchy) Engine.Wake(c);
             return c;
         }
@@ -119,36 +114,15 @@ namespace UnityEngine
             foreach (Component c in components.ToList())
             {
                 if (c.destroyed || !(c is MonoBehaviour)) continue;
-                received |= Messages.Invoke(c, methodName, value, true);
+                received |= Messages.Invoke(c, methodName, value);
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
 
-        public static GameObject Find(string path)
-        {
-            foreach (GameObject root in Engine.Objects.Where(g => g.transform.parent == null && g.activeInHierarchy).ToList())
-            {
-                string[] parts = path.TrimStart('/').Split(new[] { '/' }, 2);
-                if (root.name != parts[0]) continue;
-                if (parts.Length == 1) return root;
-                Transform t = root.transform.Find(parts[1]);
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-            }
-            if (!path.Contains("/"))
-                return Engine.Objects.FirstOrDefault(g => g.name == path && g.activeInHierarchy);
-            return null;
-        }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public Type type;
-        public RequireComponent(Type type) { this.type = type; }
-    }
 
     public class Component : Object
     {
@@ -160,9 +134,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -178,7 +149,7 @@ namespace UnityEngine
                 if (isEnabled == value) return;
                 isEnabled = value;
                 if (!awoken || !gameObject.activeInHierarchy) return;
-                Messages.Invoke(this, value ? "OnEnable" : "OnDisable", null, false);
+                Messages.Invoke(this, value ? "OnEnable" : "OnDisable", null);
             }
         }
         internal void SetEnabledQuiet(bool value) { isEnabled = value; }
@@ -193,7 +164,6 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine, methodName);
         }
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -290,7 +260,7 @@ namespace UnityEngine
             }
         }
 
-        internal static bool Invoke(Component target, string name, object value, bool withValue)
+        internal static bool Invoke(Component target, string name, object value)
         {
             MethodInfo m = Find(target.GetType(), name);
             if (m == null) return false;

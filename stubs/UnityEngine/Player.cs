@@ -150,6 +150,7 @@ namespace UnityEngine
 
         public static void Swipe(GameObject go, float angle)
         {
+            CheckTouchable(go);
             Gesture gesture = new Gesture { pickObject = go, position = go.transform.position, swipeAngle = angle };
             EasyTouch.RaiseTouchStart(gesture);
             EasyTouch.RaiseDragStart(gesture);

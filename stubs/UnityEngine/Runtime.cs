@@ -51,7 +51,6 @@ namespace UnityEngine
             if (file == null || !typeof(TextAsset).IsAssignableFrom(type)) return null;
             return new TextAsset { name = name, text = File.ReadAllText(file) };
         }
-        public static Object Load(string name) { return Load(name, typeof(TextAsset)); }
     }
 
     public static class PlayerPrefs
@@ -76,6 +75,7 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out object v) && (v is long || v is int) ? Convert.ToInt32(v) : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetInt(string key, int value) { Set(key, value); }
+        public static void SetString(string key, string value) { Set(key, value); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
     }
 
@@ -136,7 +136,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
     public class BoxCollider : Collider
     {

@@ -39,7 +39,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public GameObject pointerPress;
-        public Vector2 position;
     }
 
     public interface IEventSystemHandler { }

@@ -123,15 +123,21 @@ public class ComponentTests : GameTest
     {
         InvDatabase database = Child(null, "Database").AddComponent<InvDatabase>();
         database.databaseID = 1;
-        database.items.Add(new InvBaseItem { id16 = 1, name = "Sword", slot = InvBaseItem.Slot.Weapon });
+        database.items.Add(new InvBaseItem { id16 = 1, name = "Sword", slot = InvBaseItem.Slot.Weapon, attachment = Prefab("SwordModel") });
         GameObject hero = Child(null, "Hero");
         hero.AddComponent<EquipItems>().itemIDs = new[] { (1 << 16) | 1, (1 << 16) | 9 };
         InvEquipment equipment = Child(null, "Other").AddComponent<InvEquipment>();
+        InvAttachmentPoint hand = Child(equipment.gameObject, "Hand").AddComponent<InvAttachmentPoint>();
+        hand.slot = InvBaseItem.Slot.Weapon;
+        hand.transform.position = new Vector3(1, 2, 0);
         Child(null, "RandomItemButton").AddComponent<EquipRandomItem>().equipment = equipment;
         Do("wait 0.1", "tap RandomItemButton");
         Assert.Null(hero.GetComponent<EquipItems>());
         Assert.Equal("Sword", hero.GetComponent<InvEquipment>().GetItem(InvBaseItem.Slot.Weapon).baseItem.name);
         Assert.Equal("Sword", equipment.GetItem(InvBaseItem.Slot.Weapon).baseItem.name);
+        GameObject attached = Player.Find("Other/Hand/SwordModel(Clone)");
+        Assert.Equal(hand.transform.position, attached.transform.position);
+        Assert.Same(attached, hand.Attach(database.items[0].attachment));
 
         UIEquipmentSlot weapon = Child(null, "WeaponSlot").AddComponent<UIEquipmentSlot>();
         weapon.equipment = equipment;
@@ -145,16 +151,6 @@ public class ComponentTests : GameTest
         Do("tap WeaponSlot", "tap BagSlot", "wait 0.1");
         Assert.Equal("", Text("WeaponSlot/Label"));
         Assert.Equal("Sword", Text("BagSlot/Label"));
-
-        InvAttachmentPoint hand = Child(hero, "Hand").AddComponent<InvAttachmentPoint>();
-        hand.transform.position = new Vector3(1, 2, 0);
-        GameObject model = Prefab("SwordModel");
-        GameObject attached = hand.Attach(model);
-        Assert.Same(hand.transform, attached.transform.parent);
-        Assert.Equal(hand.transform.position, attached.transform.position);
-        Assert.Same(attached, hand.Attach(model));
-        hand.Attach(null);
-        Do("wait 0.1");
         Assert.Null(Player.Find("SwordModel(Clone)"));
     }
 

@@ -142,12 +142,16 @@ public class MachineTests : GameTest
         Assert.NotNull(Player.Find("ZombieSteakMachine/MachineRepair"));
         Do("tap ZombieSteakMachine/MachineRepair");
         Assert.Equal("Repair at level 8", Text("ZombieSteakMachine/DescriptionLabel"));
+        Do("tap ZombieSteakMachine/UpgradeIcon", "wait 0.1");
+        Assert.Null(Player.Find("ZombieSteakMachine/MachineUpgradePopUp/UpgradeButton1"));
 
         Stats.Level = 8;
         Stats.Coins = 3000;
         App.UpdateGameStats();
         Start("LoadingScene");
-        Do("tap ZombieSteakMachine/MachineRepaired", "tap ZombieSteakMachine/MachineRepairLabel/PurchaseRepairButton");
+        Do("tap ZombieSteakMachine/MachineRepaired");
+        Assert.Equal("Repair for 2500 coins", Text("ZombieSteakMachine/MachineRepairLabel/SufficientFundsLabel"));
+        Do("tap ZombieSteakMachine/MachineRepairLabel/PurchaseRepairButton");
         Assert.Equal(500, Stats.Coins);
         Assert.Equal(1, PlayerPrefs.GetInt("MachineRepairSteak"));
         Assert.NotNull(Player.Find("ZombieSteakMachine/Machine1"));
@@ -161,6 +165,8 @@ public class MachineTests : GameTest
         Assert.Equal(1, App.GamePlayerManager.PlayerInventoryList[21].ItemAmount);
         Assert.NotNull(Player.Find("ZombieSteakMachine/Machine2"));
 
+        Start("LoadingScene");
+        Assert.Equal(1, App.GamePlayerManager.PlayerInventoryList[21].ItemAmount);
         Do("tap ZombieSteakMachine/Machine2", "tap IngredientsButton");
         Assert.Equal("2", Text("ZombieSteakMachine/Item1Label"));
     }

@@ -61,6 +61,9 @@ public class PlaneTests : GameTest
         int coins = Stats.Coins;
         int item = offer.PlaneOffersInfoList[0].StorageBarnIndex;
         Assert.NotNull(Player.Find("Note1/TickIcon"));
+        Player.Find("Plane/ExclamationMark").SetActive(false);
+        Do("wait 2.1");
+        Assert.NotNull(Player.Find("Plane/ExclamationMark"));
         Do("tap 4_PlaneButton", "wait 0.1");
 
         Assert.Equal(coins + offer.Price, Stats.Coins);

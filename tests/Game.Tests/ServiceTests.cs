@@ -85,6 +85,7 @@ public class ServiceTests : GameTest
         }
         Assert.Matches(@"^1[34]:\d\d:\d\d$", Text("10_TimeLabel"));
         Assert.Equal(new Color(0.4f, 0.4f, 0.4f), Player.Find("3_Wheel").GetComponent<UISprite>().color);
+        Assert.Contains("3_Wheel can't be touched", Do("swipe 3_Wheel 40"));
 
         Stats.Diamonds = 1;
         Do("tap 6_SpinAgainButton");

@@ -78,12 +78,17 @@ public class WorldMapTests : GameTest
         Assert.Equal("Mission Successful", Text("MissionComplete/Title"));
         Assert.Equal(4, PlayerPrefs.GetInt("Soldier1"));
         Assert.Equal(150 * need, PlayerPrefs.GetInt("TotalBattlePoints"));
+        Assert.StartsWith(Stats.Experience + "/", Text("ExperienceLabel"));
         Do("tap CloseMissionPanelButton");
         Assert.Null(Player.Find("MissionComplete"));
 
         Do("tap Area1/MissionButton");
         PlayerPrefs.SetInt("Mission1SuccessRate", 0);
-        Do("tap DeployButton", "wait 1.2");
+        float experience = Stats.Experience;
+        Do("tap DeployButton");
+        Start("LoadingScene");
+        Assert.Equal(experience, Stats.Experience);
+        Do("wait 1.2");
         Assert.Equal("Mission Failed", Text("MissionComplete/Title"));
         Assert.Equal(4 - PlayerPrefs.GetInt("Mission1ObjectiveA"), PlayerPrefs.GetInt("Soldier1"));
 
@@ -126,6 +131,9 @@ public class WorldMapTests : GameTest
         Do("wait 0.1", "tap TurretSlot1/Turret1", "tap TurretPopup1/BuyWithGemsButton");
         Assert.Equal(2, PlayerPrefs.GetInt("Turret1"));
         Assert.Equal(new[] { 150, 150 }, new[] { PlayerPrefs.GetInt("Armor"), PlayerPrefs.GetInt("armorValueMax") });
+        PlayerPrefs.SetInt("Turret1", 3);
+        Do("wait 0.1", "tap TurretSlot1/Turret3");
+        Assert.Null(Player.Find("TurretPopup1"));
     }
 
     [Fact]
@@ -138,7 +146,7 @@ public class WorldMapTests : GameTest
         Assert.Equal("4000 Coins", Text("CoinValueLabel"));
         Assert.Equal("10 Gems", Text("GemsValueLabel"));
         Do("tap PayGemsButton");
-        Assert.Equal(0, Stats.Diamonds);
+        Assert.Equal("0", Text("DiamondsLabel"));
         Assert.Equal(100, PlayerPrefs.GetInt("Armor"));
         Assert.Null(Player.Find("ArmorRefillPopup"));
 

@@ -119,7 +119,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
-
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

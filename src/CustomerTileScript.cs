@@ -206,8 +206,11 @@ public class CustomerTileScript : BaseTileScript
 		{
 			CurrentCustomerOfferIndex = 0;
 		}
-		if (TileStateList.Count == 0)
+		if (TileStateList.Count != GameAppManagerInstance.GameInventoryManager.CustomerInventoryItemList[CurrentCustomerIndex].CustomerSpriteList.Count)
 		{
+			TileStateList.Clear();
+			StateIncrementDelay = 0f;
+			TileStateIndex = 0;
 			for (i = 0; i < GameAppManagerInstance.GameInventoryManager.CustomerInventoryItemList[CurrentCustomerIndex].CustomerSpriteList.Count; i++)
 			{
 				TileStateList.Add(new GameWorldItemStateScript(GameAppManagerInstance.GameInventoryManager.CustomerInventoryItemList[CurrentCustomerIndex].CustomerSpriteList[i], GameWorldItemState.MS_ACTIVE, -1));

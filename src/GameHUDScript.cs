@@ -235,6 +235,7 @@ public class GameHUDScript : MonoBehaviour {
             CropInventoryGrid.repositionNow = true;
             CropInventoryTweenPosition.PlayReverse();
             CropInventoryOpen = false;
+            HelpMenu.SetActive(false);
 
             GameAppManagerInstance.IsCropInventoryTabOpen = CropInventoryOpen;
             GameAppManagerInstance.GameSoundManager.TapSound.PlayOneShot(GameAppManagerInstance.GameSoundManager.TapSound.clip);
@@ -257,7 +258,7 @@ public class GameHUDScript : MonoBehaviour {
     public void OnCropInventoryRightSlideButton()
     {
       
-        if (CropScrollView.transform.localPosition.x >= -CropInventoryGrid.cellWidth * (CropInventoryItemList.Count+4))
+        if (CropScrollView.transform.localPosition.x >= -CropInventoryGrid.cellWidth * (CropInventoryItemList.Count-4))
             {
             CropScrollView.GetComponent<UIScrollView>().MoveRelative(new Vector3(-640.0f, 0, 0));
 

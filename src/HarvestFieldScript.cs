@@ -89,6 +89,7 @@ public class HarvestFieldScript : BaseTileScript
 		case GameWorldItemState.MS_PURCHASED:
 			GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentState.StateType = GameWorldItemState.MS_ACTIVE;
 			GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentPopupStateIndex = 2;
+			GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentState.CurrentStateIndex = 3;
 			UpgradeTileState();
 			break;
 		case GameWorldItemState.MS_ACTIVE:

@@ -392,7 +392,7 @@ public class HarvestTileScript : BaseTileScript {
 			HarvestState = HarvestTileState.HTS_CROPREADY;
 			UpgradeTileState (TileStateList.Count - 1);
 						
-			int temp = GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds - (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds-(1 + CropGrowthTimer.CountSeconds / 600));
+			int temp = GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds - (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds-SpeedUpDiamonds);
 			print (temp);
 			buttonObject.transform.Find ("Label").gameObject.GetComponent <UILabel>().text = (temp) + " Complete";
 			

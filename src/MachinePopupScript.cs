@@ -119,6 +119,7 @@ public class MachinePopupScript : BasePopupScript
 			CurrentProduct = buttonObject.GetComponent<MachineProductItemScript>();
 			CurrentProduct.PlaceButton.SetActive(true);
 			CurrentProduct.DescCloud.SetActive(true);
+			StopCoroutine("DelayOnProductSelection");
 			StartCoroutine("DelayOnProductSelection");
 		}
 		else if (CurrentProduct != buttonObject.GetComponent<MachineProductItemScript>())

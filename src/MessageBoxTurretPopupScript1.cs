@@ -124,7 +124,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 
 
 		}
-		else 
+		else if (PlayerPrefs.GetInt ("Turret1") == 0) 
 		{
 			
 			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 5) 
@@ -227,7 +227,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 
 
 		}
-		else 
+		else if (PlayerPrefs.GetInt ("Turret1") == 0) 
 		{
 
 			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 500) 

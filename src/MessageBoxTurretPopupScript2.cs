@@ -112,7 +112,7 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 
 
 		}
-		else 
+		else if (PlayerPrefs.GetInt ("Turret2") == 0) 
 		{
 
 			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 5) 
@@ -208,7 +208,7 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 
 
 		}
-		else 
+		else if (PlayerPrefs.GetInt ("Turret2") == 0) 
 		{
 
 			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 500) 

@@ -113,7 +113,7 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 
 
 		}
-		else 
+		else if (PlayerPrefs.GetInt ("Turret3") == 0) 
 		{
 		
 			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 5) 
@@ -210,7 +210,7 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 
 
 		}
-		else 
+		else if (PlayerPrefs.GetInt ("Turret3") == 0) 
 		{
 
 			if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 500) 

@@ -94,7 +94,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
                 NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
             }
         }
-        else
+        else if (PlayerPrefs.GetInt("Turret4") == 0)
         {
             if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds >= 5)
             {
@@ -175,7 +175,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
                 NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
             }
         }
-        else
+        else if (PlayerPrefs.GetInt("Turret4") == 0)
         {
             if (GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins >= 500)
             {

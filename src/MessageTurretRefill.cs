@@ -32,7 +32,7 @@ public class MessageTurretRefill : BaseTileScript
         armorValueMax = PlayerPrefs.GetInt("armorValueMax") - PlayerPrefs.GetInt("Armor");
         print(armorValueMax + "armorValueMax");
       CoinValue = armorValueMax * 50;
-      GemsValue = armorValueMax / 8;
+      GemsValue = (armorValueMax + 7) / 8;
         print("" + CoinValue + "CoinValue" + GemsValue + "GemsValue");
         GameAppManagerInstance.UpdateGameStats();
         CoinValueLabel.GetComponent<UILabel>().text = CoinValue.ToString() + " Coins";

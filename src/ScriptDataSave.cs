@@ -1,7 +1,8 @@
 /*
- * Reads and rewrites harvest pod state kept as JSON files in the streaming assets folder, using
- * JsonUtility. Awake reads the default HarvestJ.json. SaveDataHarvest loads the file numbered by
- * ID, overwrites the name, pod state and selected pod, and writes the file back pretty-printed.
+ * Reads and rewrites harvest pod state kept as JSON files, using JsonUtility. The files ship in the
+ * read-only streaming assets folder. Awake reads the default HarvestJ.json. SaveDataHarvest loads
+ * the file numbered by ID, from the saved copy if there is one, overwrites the name, pod state and
+ * selected pod, and writes the copy pretty-printed to the persistent data folder.
  */
 using System.IO;
 using UnityEngine;
@@ -29,12 +30,12 @@ public class ScriptDataSave : MonoBehaviour
     public void SaveDataHarvest(int IDNumber, string incName, int incState, int incPodSelected)
     {
         string theIDNumber = IDNumber.ToString();    
-        // An ID of 3 gives HarvestJ3.json; the file must already exist, because ReadAllText throws
+        // An ID of 3 gives HarvestJ3.json; the shipped file must exist, because ReadAllText throws
         // instead of creating it.
         string incFilePath = "/HarvestJ" + theIDNumber + ".json";
 
-        filePathH = Application.streamingAssetsPath + incFilePath;
-        jsonStringH = File.ReadAllText(filePathH);
+        filePathH = Application.persistentDataPath + incFilePath;
+        jsonStringH = File.ReadAllText(File.Exists(filePathH) ? filePathH : Application.streamingAssetsPath + incFilePath);
 
         HarvestData savedHarvestData = JsonUtility.FromJson<HarvestData>(jsonStringH);
 

@@ -104,7 +104,7 @@ public class ScriptHelp : MonoBehaviour
 
     private int GetRandomCoins()
     {
-        int randomValue = UnityEngine.Random.Range(minSpawnCoin, maxSpawnCoin);
+        int randomValue = UnityEngine.Random.Range(minSpawnCoin, maxSpawnCoin + 1);
         int newRandomValue = (int)Mathf.Floor(randomValue / stepSize);
         int newValue = newRandomValue * stepSize;
         return newValue;
@@ -112,7 +112,7 @@ public class ScriptHelp : MonoBehaviour
 
     private int GetRandomXp()
     {
-        int randomValue = UnityEngine.Random.Range(minSpawnXP, maxSpawnXP);
+        int randomValue = UnityEngine.Random.Range(minSpawnXP, maxSpawnXP + 1);
         int newRandomValue = (int)Mathf.Floor(randomValue / stepSize);
         int newValue = newRandomValue * stepSize;
         return newValue;

@@ -30,34 +30,6 @@ public class ScriptUpgradeSteak : BasePopupScript
 
     void Start()
     {
-        if (PlayerPrefs.GetInt("MachineRepairSteak") == 1)
-        {
-            if (GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[21].ItemAmount >= BoltsRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[22].ItemAmount >= NailsRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[23].ItemAmount >= PlanksRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[24].ItemAmount >= DuctTapeRequired)
-            {
-                UpgradeRed1.SetActive(false);
-                UpgradeGreen1.SetActive(true);
-            }
-            else
-            {
-                UpgradeRed1.SetActive(true);
-                UpgradeGreen1.SetActive(false);
-            }
-        }
-        else
-        {
-            if (GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[21].ItemAmount >= BoltsRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[22].ItemAmount >= NailsRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[23].ItemAmount >= PlanksRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[24].ItemAmount >= DuctTapeRequired)
-            {
-                UpgradeRed2.SetActive(false);
-                UpgradeGreen2.SetActive(true);
-            }
-            else
-            {
-                UpgradeRed2.SetActive(true);
-                UpgradeGreen2.SetActive(false);
-            }
-        }
-
-
         //setting particular values to values based on which machine we are upgrading。。。
         if (PlayerPrefs.GetInt("MachineRepairSteak") == 1)
         {
@@ -92,6 +64,34 @@ public class ScriptUpgradeSteak : BasePopupScript
         else
         {
             print("nothing cola store");
+        }
+
+
+        if (PlayerPrefs.GetInt("MachineRepairSteak") == 1)
+        {
+            if (GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[21].ItemAmount >= BoltsRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[22].ItemAmount >= NailsRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[23].ItemAmount >= PlanksRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[24].ItemAmount >= DuctTapeRequired)
+            {
+                UpgradeRed1.SetActive(false);
+                UpgradeGreen1.SetActive(true);
+            }
+            else
+            {
+                UpgradeRed1.SetActive(true);
+                UpgradeGreen1.SetActive(false);
+            }
+        }
+        else
+        {
+            if (GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[21].ItemAmount >= BoltsRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[22].ItemAmount >= NailsRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[23].ItemAmount >= PlanksRequired && GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[24].ItemAmount >= DuctTapeRequired)
+            {
+                UpgradeRed2.SetActive(false);
+                UpgradeGreen2.SetActive(true);
+            }
+            else
+            {
+                UpgradeRed2.SetActive(true);
+                UpgradeGreen2.SetActive(false);
+            }
         }
 
         //set the icons and texts

@@ -257,15 +257,15 @@ public class ScriptWorldMap : BaseTileScript
 
 		if(numSoldier == 3)
 		{
-			if(GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[18].ItemAmount >= 2
-			&& GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[17].ItemAmount >= 2
+			if(GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[18].ItemAmount >= 40
+			&& GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[17].ItemAmount >= 20
 			&& GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[15].ItemAmount >= 2
 			&& GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[5].ItemAmount >= 30)
 			{
 				PlayerPrefs.SetInt("Soldier3", PlayerPrefs.GetInt("Soldier3")+1);
 
-				GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[18].ItemAmount -= 2;
-				GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[17].ItemAmount -= 2;
+				GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[18].ItemAmount -= 40;
+				GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[17].ItemAmount -= 20;
 				GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[15].ItemAmount -= 2;
 				GameAppManagerInstance.GamePlayerManager.PlayerInventoryList[5].ItemAmount -= 30;
 			}else{selectedSoldier = 2; StartCoroutine(ChangeColor());}

@@ -56,7 +56,7 @@ public class SettingsPopupScript : BasePopupScript {
         }
 
 
-        if (FarmNameInput.value == "StudioDebugTools" )
+        if (Debug.isDebugBuild && FarmNameInput.value == "StudioDebugTools" )
         {
             DebugToolButton.SetActive(true);
         }

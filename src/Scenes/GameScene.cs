@@ -251,6 +251,7 @@ public static class GameScene
         // Crop shop
         GameObject cropShop = ShopPanel(hudObject, "Crop", out hud.CropInventoryTweenPosition, out hud.CropInventoryGrid);
         hud.CropScrollView = hud.CropInventoryGrid.transform.parent.gameObject;
+        Button(cropShop, "CloseCropShopButton", hudObject, "CloseCropShopButtonClicked");
         hud.HelpMenu = Label(cropShop, "HelpMenu", "Drag a pod onto an empty plot to plant it", false).gameObject;
         hud.CropShopInventoryItemPrefab = CropShopItemPrefab();
 

@@ -82,6 +82,8 @@ namespace UnityEngine
     // The player log: standard error.
     public static class Debug
     {
+        // The host plays a release build; only test code sets it to see the development tools.
+        public static bool isDebugBuild;
         public static void Log(object message) { Console.Error.WriteLine(message); }
         public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }

@@ -188,10 +188,11 @@ public class ComponentTests : GameTest
         try
         {
             Child(null, "DataSave").AddComponent<ScriptDataSave>().SaveDataHarvest(1, "Brain Pod", 2, 3);
-            ScriptDataSave.HarvestData saved = JsonUtility.FromJson<ScriptDataSave.HarvestData>(File.ReadAllText(file));
+            ScriptDataSave.HarvestData saved = JsonUtility.FromJson<ScriptDataSave.HarvestData>(File.ReadAllText(Application.persistentDataPath + "/HarvestJ1.json"));
             Assert.Equal("Brain Pod", saved.Name);
             Assert.Equal(2, saved.PodState);
             Assert.Equal(3, saved.PodSelected);
+            Assert.Equal(original, File.ReadAllText(file));
             Assert.DoesNotContain("Exception", errors.ToString());
         }
         finally

@@ -30,6 +30,9 @@ public class CropTests : GameTest
         Do("tap CropShopButton", "wait 0.4");
         Assert.False(App.IsCropInventoryTabOpen);
         Assert.Null(Player.Find("HUD/CropShop/HelpMenu"));
+        Do("tap CropShopButton", "wait 2.1", "tap CloseCropShopButton");
+        Assert.False(App.IsCropInventoryTabOpen);
+        Assert.Null(Player.Find("HUD/CropShop/HelpMenu"));
     }
 
     [Fact]
@@ -56,6 +59,14 @@ public class CropTests : GameTest
         Assert.Equal(GameWorldItemState.MS_ACTIVE, App.GameWorldManager.GameWorldItemList[9].CurrentState.StateType);
         Assert.Equal(4, Player.Find("HarvestField3").transform.childCount - 2);
         Assert.NotNull(Player.Find("HarvestField3/HarvestTile"));
+
+        App.GameWorldManager.GameWorldItemList[10].CurrentState.StateType = GameWorldItemState.MS_PURCHASED;
+        App.GameWorldManager.GameWorldItemList[10].CurrentState.CurrentStateIndex = 2;
+        App.GameWorldManager.SaveAppStorageGameWorldData();
+        Start("LoadingScene");
+        Do("tap HarvestField4");
+        Assert.NotNull(Player.Find("HarvestField4/HarvestTile"));
+        Assert.Equal(3, App.GameWorldManager.GameWorldItemList[10].CurrentState.CurrentStateIndex);
     }
 
     [Fact]

@@ -156,7 +156,10 @@ public class MachineTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("MachineRepairSteak"));
         Assert.NotNull(Player.Find("ZombieSteakMachine/Machine1"));
         Assert.Null(Player.Find("ZombieSteakMachine/MachineRepairLabel"));
+        Do("tap ZombieSteakMachine/UpgradeIcon", "wait 0.1");
+        Assert.NotNull(Player.Find("ZombieSteakMachine/MachineUpgradePopUp/UpgradeRed1"));
 
+        Start("LoadingScene");
         Stock(2);
         Do("tap ZombieSteakMachine/UpgradeIcon", "wait 0.1");
         Assert.Equal("2 / 1", Text("ZombieSteakMachine/MachineUpgradePopUp/BoltsLabels"));

@@ -168,5 +168,12 @@ public class PlaneTests : GameTest
 
         Do("wait 2.2", "tap Customer", "tap NoSorryButton", "wait 0.1");
         Assert.Equal(-1, customer.transform.localScale.x);
+
+        foreach (CustomerInventoryItemDataScript kind in App.GameInventoryManager.CustomerInventoryItemList)
+        {
+            kind.CustomerSpriteList.Add(kind.CustomerIdleSprite);
+        }
+        Do("wait 2.2");
+        Assert.Equal(5, customer.TileStateList.Count);
     }
 }

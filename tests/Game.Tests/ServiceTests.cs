@@ -44,7 +44,17 @@ public class ServiceTests : GameTest
         Assert.Equal(60, Stats.Diamonds);
         Assert.Equal(3000, Stats.Coins);
 
-        Do("type 6_GiftCodeInput StudioDebugTools", "tap 7_ApplyButton", "tap DebugToolButton", "tap AddDiamondsButton", "tap LevelUpButton");
+        Do("type 6_GiftCodeInput StudioDebugTools", "tap 7_ApplyButton");
+        Assert.Null(Player.Find("DebugToolButton"));
+        Debug.isDebugBuild = true;
+        try
+        {
+            Do("tap 7_ApplyButton", "tap DebugToolButton", "tap AddDiamondsButton", "tap LevelUpButton");
+        }
+        finally
+        {
+            Debug.isDebugBuild = false;
+        }
         Assert.Equal(1060, Stats.Diamonds);
         Assert.Equal("2", Text("LevelLabel"));
 

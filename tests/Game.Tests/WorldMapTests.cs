@@ -46,6 +46,11 @@ public class WorldMapTests : GameTest
         Assert.Equal(new[] { 5, 0 }, new[] { Inventory[1].ItemAmount, Inventory[13].ItemAmount });
         Assert.Equal("1", Text("TotalSoldiers1"));
         Assert.Equal(Color.white, Player.Find("RecruitSoldier1").GetComponent<Image>().color);
+
+        Inventory[18].ItemAmount = Inventory[17].ItemAmount = Inventory[15].ItemAmount = 2;
+        Inventory[5].ItemAmount = 30;
+        Do("tap RecruitSoldier3");
+        Assert.Equal(0, PlayerPrefs.GetInt("Soldier3"));
         Do("tap CloseRecruitButton");
         Assert.Null(Player.Find("RecruitMenu"));
     }

@@ -51,7 +51,7 @@ public class CustomerTileScript : BaseTileScript
 				if (Direction == 1f)
 				{
 					Direction = -1f;
-					base.transform.localScale = new Vector3(Direction, 1f, 1f);
+					transform.localScale = new Vector3(Direction, 1f, 1f);
 					GetComponent<TweenPosition>().PlayReverse();
 				}
 			}
@@ -83,7 +83,7 @@ public class CustomerTileScript : BaseTileScript
 				if (Direction == 1f)
 				{
 					Direction = -1f;
-					base.transform.localScale = new Vector3(Direction, 1f, 1f);
+					transform.localScale = new Vector3(Direction, 1f, 1f);
 					GetComponent<TweenPosition>().PlayReverse();
 				}
 				GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins += GameAppManagerInstance.GameInventoryManager.CustomerOffersList[CurrentCustomerOfferIndex].Price;
@@ -104,7 +104,7 @@ public class CustomerTileScript : BaseTileScript
 		}
 		if (TileStateIndex < TileStateList.Count && !CustomerOnCounter)
 		{
-			base.GetComponent<UISprite>().spriteName = TileStateList[TileStateIndex].StateSprite.SpriteName;
+			GetComponent<UISprite>().spriteName = TileStateList[TileStateIndex].StateSprite.SpriteName;
 			StateIncrementDelay += 0.15f;
 			TileStateIndex = (int)StateIncrementDelay;
 			if (TileStateIndex >= TileStateList.Count)
@@ -120,7 +120,7 @@ public class CustomerTileScript : BaseTileScript
 		if (Direction == 1f)
 		{
 			CustomerOnCounter = true;
-			base.GetComponent<UISprite>().spriteName = GameAppManagerInstance.GameInventoryManager.CustomerInventoryItemList[CurrentCustomerIndex].CustomerIdleSprite.SpriteName;
+			GetComponent<UISprite>().spriteName = GameAppManagerInstance.GameInventoryManager.CustomerInventoryItemList[CurrentCustomerIndex].CustomerIdleSprite.SpriteName;
 		}
 		else if (Direction == -1f)
 		{
@@ -153,7 +153,7 @@ public class CustomerTileScript : BaseTileScript
 	{
 		CustomerPopup = NGUITools.AddChild(PopupParent, PopupPrefab);
 		CustomerPopupScriptInstance = CustomerPopup.GetComponent<CustomerPopupScript>();
-		CustomerPopupScriptInstance.GetRespectiveObject(base.gameObject);
+		CustomerPopupScriptInstance.GetRespectiveObject(gameObject);
 		CustomerPopupScriptInstance.CustomerSprite.spriteName = GameAppManagerInstance.GameInventoryManager.CustomerInventoryItemList[CurrentCustomerIndex].CustomerPopupSprite.SpriteName;
 		CustomerPopupScriptInstance.CustomerName.text = GameAppManagerInstance.GameInventoryManager.CustomerInventoryItemList[CurrentCustomerIndex].CustomerName;
 		CustomerPopupScriptInstance.CustomerMessage.text = "I want to buy " + GameAppManagerInstance.GameInventoryManager.CustomerOffersList[CurrentCustomerOfferIndex].ItemName;

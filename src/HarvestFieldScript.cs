@@ -31,7 +31,7 @@ public class HarvestFieldScript : BaseTileScript
 			{
 				for (int j = 0; j < 2; j++)
 				{
-					GameObject harvestTile = NGUITools.AddChild(base.gameObject, HarvestTilePrefab);
+					GameObject harvestTile = NGUITools.AddChild(gameObject, HarvestTilePrefab);
 					UISprite tileSprite = harvestTile.GetComponent<UISprite>();
 					tileSprite.depth = tileDepth;
 					tileDepth--;
@@ -46,7 +46,7 @@ public class HarvestFieldScript : BaseTileScript
 				}
 			}
 			ExclamationMark.SetActive(false);
-			base.transform.localScale = new Vector3(1f, 1f, 1f);
+			transform.localScale = new Vector3(1f, 1f, 1f);
 			GetComponent<UISprite>().enabled = false;
 			GetComponent<BoxCollider>().enabled = false;
 			GetComponent<UIButtonMessage>().enabled = false;
@@ -82,7 +82,7 @@ public class HarvestFieldScript : BaseTileScript
 		case GameWorldItemState.MS_UNLOCKED:
 		{
 			GameObject purchasePopup = NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(7));
-			purchasePopup.GetComponent<BasePopupScript>().GetRespectiveObject(base.gameObject);
+			purchasePopup.GetComponent<BasePopupScript>().GetRespectiveObject(gameObject);
 			purchasePopup.GetComponent<PurchasePopupScript>().Initialize();
 			break;
 		}
@@ -112,25 +112,25 @@ public class HarvestFieldScript : BaseTileScript
 			switch (GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentState.StateType)
 			{
 			case GameWorldItemState.MS_LOCKED:
-				TileStateIndex = (stateIdx = 0);
-				base.transform.localScale = new Vector3(GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentDirection, 1f, 1f);
+				TileStateIndex = stateIdx = 0;
+				transform.localScale = new Vector3(GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentDirection, 1f, 1f);
 				break;
 			case GameWorldItemState.MS_UNLOCKED:
-				TileStateIndex = (stateIdx = 1);
+				TileStateIndex = stateIdx = 1;
 				ExclamationMark.SetActive(true);
-				base.transform.localScale = new Vector3(GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentDirection, 1f, 1f);
+				transform.localScale = new Vector3(GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentDirection, 1f, 1f);
 				break;
 			case GameWorldItemState.MS_PURCHASED:
-				TileStateIndex = (stateIdx = 2);
+				TileStateIndex = stateIdx = 2;
 				ExclamationMark.SetActive(false);
-				base.transform.localScale = new Vector3(GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentDirection, 1f, 1f);
+				transform.localScale = new Vector3(GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentDirection, 1f, 1f);
 				break;
 			}
 			if (GameAppManagerInstance.GameWorldManager.GameWorldItemList[GameWorldItemIndex].CurrentState.StateType == GameWorldItemState.MS_ACTIVE)
 			{
-				TileStateIndex = (stateIdx = 3);
+				TileStateIndex = stateIdx = 3;
 				ExclamationMark.SetActive(false);
-				base.transform.localScale = new Vector3(1f, 1f, 1f);
+				transform.localScale = new Vector3(1f, 1f, 1f);
 				GetComponent<UISprite>().enabled = false;
 				GetComponent<BoxCollider>().enabled = false;
 				GetComponent<UIButtonMessage>().enabled = false;

@@ -79,7 +79,7 @@ public class CustomerPopupScript : BasePopupScript
 		else
 		{
 			NotEnoughItemAmountPopup.SetActive(false);
-			NGUITools.AddChild(customerTileScript.PopupParent, GameAppManagerInstance.GetPopupPrefab(6));
+			NGUITools.AddChild(customerTileScript.PopupParent, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 		}
 	}
 

@@ -360,7 +360,7 @@ public class MachinePopupScript : BasePopupScript
 		}
 		else
 		{
-			NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+			NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 		}
 	}
 }

@@ -54,7 +54,7 @@ public class MachineUpgradePopupScript : BasePopupScript
 		else
 		{
 			Destroy(gameObject);
-			NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+			NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
         }
 	}
 

@@ -36,7 +36,7 @@ public class MessageBoxPopupScript : BasePopupScript
     public void OnContinueInAPPClicked()
     {
         
-        NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+        NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
         Destroy(gameObject);
     }
 

@@ -29,7 +29,7 @@ public class MessageBoxRefill : BaseTileScript {
 	}
 
 	public void OnContinueInAPPClicked(){
-		NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab (6));
+		NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 	}
 
 	void OnExitPopupClicked (){

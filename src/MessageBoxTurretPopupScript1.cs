@@ -90,7 +90,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 				// Nothing is saved or deducted when funds are short. NGUITools.AddChild
 				// instantiates prefab 6 under PopupBase, so each repeated click adds another
 				// instance.
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -119,7 +119,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -152,14 +152,14 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 		}	
     }
 	public void OnContinueInAPPClicked()
 	{
 		// Opens prefab 6 directly, without checking any balance or changing saved values.
-		NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6));
+		NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 	}
     /// <summary>
     /// Only hides the container; the saved tier and the balances stay as they are.
@@ -196,7 +196,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -222,7 +222,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -251,7 +251,7 @@ public class MessageBoxTurretPopupScript1 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 		}	
 	}

@@ -81,7 +81,7 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 			else 
 			{
 				// A refused sale writes nothing and only instantiates prefab 6 under PopupBase.
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -107,7 +107,7 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -134,14 +134,14 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 		}	
     }
 	public void OnContinueInAPPClicked()
 	{
 		// Opens prefab 6 with no balance check and no saved changes.
-		NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6));
+		NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 	}
     void OnExitPopupClicked()
 	{  
@@ -177,7 +177,7 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -203,7 +203,7 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -232,7 +232,7 @@ public class MessageBoxTurretPopupScript2 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 		}	
 	}

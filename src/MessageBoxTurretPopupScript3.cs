@@ -82,7 +82,7 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 			{
 				// When funds are short, only prefab 6 is instantiated under PopupBase; the tier
 				// and the balance are unchanged.
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -108,7 +108,7 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -136,14 +136,14 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 		}	
     }
 	public void OnContinueInAPPClicked()
 	{
 		// Opens prefab 6 unconditionally, leaving every saved value unchanged.
-		NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6));
+		NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 	}
     void OnExitPopupClicked()
 	{  
@@ -179,7 +179,7 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -205,7 +205,7 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 
 
@@ -234,7 +234,7 @@ public class MessageBoxTurretPopupScript3 : BaseTileScript
 			}
 			else 
 			{
-				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab(6)); 
+				NGUITools.AddChild(GameAppManagerInstance.PopupBase,GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab)); 
 			}
 		}	
 	}

@@ -69,7 +69,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
             }
             else
             {
-                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
             }
         }
         else if (PlayerPrefs.GetInt("Turret4") == 2)
@@ -91,7 +91,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
             }
             else
             {
-                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
             }
         }
         else if (PlayerPrefs.GetInt("Turret4") == 0)
@@ -114,14 +114,14 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
             }
             else
             {
-                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
             }
         }
 }
 
     public void OnContinueInAPPClicked()
     {
-        NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+        NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
     }
 
     private void OnExitPopupClicked()
@@ -150,7 +150,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
             }
             else
             {
-                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
             }
         }
         else if (PlayerPrefs.GetInt("Turret4") == 2)
@@ -172,7 +172,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
             }
             else
             {
-                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
             }
         }
         else if (PlayerPrefs.GetInt("Turret4") == 0)
@@ -195,7 +195,7 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
             }
             else
             {
-                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+                NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
             }
         }
     }

@@ -37,7 +37,7 @@ public class MessageTurretAttackPopup : BaseTileScript
 
     public void OnContinueInAPPClicked()
     {
-        NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab(6));
+        NGUITools.AddChild(GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
     }
 
     public void OnExitPopupClicked()

@@ -314,7 +314,7 @@ public class PlanePopupScript : BasePopupScript {
 		
 			//else show buy popup
 			NGUITools.AddChild(GameAppManagerInstance.PopupBase, 
-								GameAppManagerInstance.GetPopupPrefab(6));
+								GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 		}
 	}
 
@@ -347,7 +347,7 @@ public class PlanePopupScript : BasePopupScript {
 			
 			//show the buy popup
 			NGUITools.AddChild(GameAppManagerInstance.PopupBase, 
-								GameAppManagerInstance.GetPopupPrefab(6));
+								GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 			
 		}	
 	}

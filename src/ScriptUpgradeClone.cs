@@ -151,7 +151,7 @@ public class ScriptUpgradeClone : BasePopupScript {
 			}
 			else
 			{
-				NGUITools.AddChild (GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab (6));
+				NGUITools.AddChild (GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 			}
 		}
 		
@@ -191,7 +191,7 @@ public class ScriptUpgradeClone : BasePopupScript {
 			
 		else
 		{
-			NGUITools.AddChild (GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab (6));
+			NGUITools.AddChild (GameAppManagerInstance.PopupBase, GameAppManagerInstance.GetPopupPrefab((int)PopupPrefabNameEnum.NeedDiamondPopupPrefab));
 		}
 		
 		MainMachine.SendMessage ("UpdateStat");

@@ -43,9 +43,7 @@ public class FileHelperScript
 
     public List<T> ReadJsonFile<T>(string fileName)
     {
-        string jsonString = string.Empty;
-		
-        jsonString = ReadStringFromFile(fileName);
+        string jsonString = ReadStringFromFile(fileName);
         if (jsonString == null)
         {
             jsonString = string.Empty;
@@ -57,21 +55,17 @@ public class FileHelperScript
             return new List<T>();
         }
 
-        List<T> jsonObjectList = new List<T>(jsonObjects);
-
-        return jsonObjectList;
+        return new List<T>(jsonObjects);
     }
 
     public T ReadJsonFileSO<T>(string fileName)
     {
-        string jsonString = string.Empty;
-        jsonString = ReadStringFromFile(fileName);
+        string jsonString = ReadStringFromFile(fileName);
         if (jsonString == null)
         {
             jsonString = string.Empty;
         }
-        T jsonObject = JsonReader.Deserialize<T>(jsonString);
-        return jsonObject;
+        return JsonReader.Deserialize<T>(jsonString);
     }
 
     public void WriteJsonFile<T>(string fileName, List<T> jsonObjectList)

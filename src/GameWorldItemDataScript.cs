@@ -57,8 +57,7 @@ public class GameWorldItemDataScript{
 
     public string PrintGameWorldItemData()
     {
-        string a = string.Format("GameWorldItem : {0} {1} {2} {3}", this.ItemIndex, this.CurrentPosition[0], this.CurrentPosition[1], this.CurrentPosition[2]);
-        return a;
+        return string.Format("GameWorldItem : {0} {1} {2} {3}", this.ItemIndex, this.CurrentPosition[0], this.CurrentPosition[1], this.CurrentPosition[2]);
 
     }
 }
@@ -82,8 +81,7 @@ public class GameWorldItemStateDataScript {
 
     public string PrintGameWorldItemStateData()
     {
-        string resultStr = string.Empty;
-        return resultStr;
+        return string.Empty;
     }
 
 }
@@ -117,8 +115,7 @@ public class GameWorldItemManufactureStateScript
 
     public string PrintGameWorldItemStateData()
     {
-        string resultStr = string.Empty;
-        return resultStr;
+        return string.Empty;
     }
 
 }

@@ -25,9 +25,7 @@ public class HarvestFieldInventoryItemDataScript
 
     public string PrintHarvestFieldInventoryItemData()
     {
-        string returnString = string.Empty;
-
-        return returnString;
+        return string.Empty;
     }
 
 }

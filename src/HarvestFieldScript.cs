@@ -36,7 +36,7 @@ public class HarvestFieldScript : BaseTileScript
 					tileSprite.depth = tileDepth;
 					tileDepth--;
 					harvestTile.GetComponent<UIDragScrollView>().scrollView = GameAppManagerInstance.GameWorldScrollView;
-					Vector2 isoPosition = WorldHelper.CartesianToIsometricCoordinates(new Vector2((float)j * (tileSprite.width / 1.5f), (float)i * (tileSprite.height / 1.5f)));
+					Vector2 isoPosition = WorldHelper.CartesianToIsometricCoordinates(new Vector2(j * (tileSprite.width / 1.5f), i * (tileSprite.height / 1.5f)));
 					harvestTile.transform.localPosition = new Vector3(isoPosition.x, isoPosition.y);
 					harvestTile.GetComponent<HarvestTileScript>().WorldHarvestFieldItemIndex = tileIndex;
 					harvestTile.GetComponent<HarvestTileScript>().GameWorldItemIndex = GameWorldItemIndex;

@@ -35,7 +35,7 @@ public class InvAttachmentPoint : MonoBehaviour
 			if (mPrefab != null)
 			{
 				Transform t = transform;
-				mChild = (GameObject)Instantiate(mPrefab, t.position, t.rotation);
+				mChild = Instantiate(mPrefab, t.position, t.rotation);
 
 				Transform ct = mChild.transform;
 				// Reset after parenting so the child sits exactly on the point, whatever the

@@ -71,10 +71,6 @@ public class MachinePopupScript : BasePopupScript
 
 
 			MachineProductsList[i].ItemIcon.spriteName = GameAppManagerInstance.GameInventoryManager.MachineInventoryItemList[ThisMachineTileScript.MachineInventoryItemIndex].ProductItemList[i].ProductItemSprite.SpriteName;
-			
-			int ItemSpriteWidth = GameAppManagerInstance.GameInventoryManager.MachineInventoryItemList[ThisMachineTileScript.MachineInventoryItemIndex].ProductItemList[i].ProductItemSprite.SpriteWidth;
-			int ItemSpriteHeight = GameAppManagerInstance.GameInventoryManager.MachineInventoryItemList[ThisMachineTileScript.MachineInventoryItemIndex].ProductItemList[i].ProductItemSprite.SpriteHeight;
-
 
 			Debug.Log(i + " thisMachineTileScript.MachineInventoryItemIndex " + ThisMachineTileScript.MachineInventoryItemIndex);
 

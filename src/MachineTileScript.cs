@@ -190,7 +190,7 @@ public class MachineTileScript : BaseTileScript
 			TileStateIndex = stateIdx;
 		}
 
-		GameAppManagerInstance.GameWorldManager.GameWorldItemList [GameWorldItemIndex].CurrentState.CurrentStateIndex = (int)stateIdx;
+		GameAppManagerInstance.GameWorldManager.GameWorldItemList [GameWorldItemIndex].CurrentState.CurrentStateIndex = stateIdx;
 		GameAppManagerInstance.GameWorldManager.SaveAppStorageGameWorldData ();
 		
 		if (stateIdx > TileStateList.Count) 

@@ -19,7 +19,6 @@ public class MessageBoxRefill : BaseTileScript {
 	
 	// Update is called once per frame
 	void Update () {
-		int tempPlayerHealthProfile = PlayerPrefs.GetInt("healthCountP");
 	}
 
 	public void OnContinueClicked(){

@@ -58,7 +58,6 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
                 PlayerPrefs.SetInt("Turret4", 2);
                 PlayerPrefs.SetInt("Armor", 50 + PlayerPrefs.GetInt("Armor"));
                 PlayerPrefs.SetInt("armorValueMax", 50 + PlayerPrefs.GetInt("armorValueMax"));
-                int armor = PlayerPrefs.GetInt("Armor");
                 GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds -= 50;
                 Turret1.SetActive(false);
                 Turret2.SetActive(true);
@@ -80,7 +79,6 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
                 PlayerPrefs.SetInt("Turret4", 3);
                 PlayerPrefs.SetInt("Armor", 50 + PlayerPrefs.GetInt("Armor"));
                 PlayerPrefs.SetInt("armorValueMax", 50 + PlayerPrefs.GetInt("armorValueMax"));
-                int armor = PlayerPrefs.GetInt("Armor");
                 GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds -= 100;
                 Turret1.SetActive(false);
                 Turret2.SetActive(false);
@@ -103,7 +101,6 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
                 PlayerPrefs.SetInt("ArmorStart", 1);
                 PlayerPrefs.SetInt("Armor", 50 + PlayerPrefs.GetInt("Armor"));
                 PlayerPrefs.SetInt("armorValueMax", 50 + PlayerPrefs.GetInt("armorValueMax"));
-                int armor = PlayerPrefs.GetInt("Armor");
                 GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds -= 5;
                 Turret1.SetActive(true);
                 Turret2.SetActive(false);
@@ -139,7 +136,6 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
                 PlayerPrefs.SetInt("Turret4", 2);
                 PlayerPrefs.SetInt("Armor", 50 + PlayerPrefs.GetInt("Armor"));
                 PlayerPrefs.SetInt("armorValueMax", 50 + PlayerPrefs.GetInt("armorValueMax"));
-                int armor = PlayerPrefs.GetInt("Armor");
                 GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins -= 1500;
                 Turret1.SetActive(false);
                 Turret2.SetActive(true);
@@ -161,7 +157,6 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
                 PlayerPrefs.SetInt("Turret4", 3);
                 PlayerPrefs.SetInt("Armor", 50 + PlayerPrefs.GetInt("Armor"));
                 PlayerPrefs.SetInt("armorValueMax", 50 + PlayerPrefs.GetInt("armorValueMax"));
-                int armor = PlayerPrefs.GetInt("Armor");
                 GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins -= 5000;
                 Turret1.SetActive(false);
                 Turret2.SetActive(false);
@@ -184,7 +179,6 @@ public class MessageBoxTurretPopupScript4 : BaseTileScript
                 PlayerPrefs.SetInt("ArmorStart", 1);
                 PlayerPrefs.SetInt("Armor", 50 + PlayerPrefs.GetInt("Armor"));
                 PlayerPrefs.SetInt("armorValueMax", 50 + PlayerPrefs.GetInt("armorValueMax"));
-                int armor = PlayerPrefs.GetInt("Armor");
                 GameAppManagerInstance.GamePlayerManager.PlayerStats.Coins -= 500;
                 Turret1.SetActive(true);
                 Turret2.SetActive(false);

@@ -48,7 +48,6 @@ public class MessageTurretRefill : BaseTileScript
             GameAppManagerInstance.UpdateGameStats();
             armorValueMax = PlayerPrefs.GetInt("armorValueMax"); 
             PlayerPrefs.SetInt("Armor", armorValueMax); 
-            int armor = PlayerPrefs.GetInt("Armor");
             
             print(PlayerPrefs.GetInt("Armor") + "armor");
             print(PlayerPrefs.GetInt("armorValueMax") + "armorValueMax");
@@ -69,7 +68,6 @@ public class MessageTurretRefill : BaseTileScript
             GameAppManagerInstance.UpdateGameStats();
             armorValueMax = PlayerPrefs.GetInt("armorValueMax"); 
             PlayerPrefs.SetInt("Armor", armorValueMax); 
-            int armor = PlayerPrefs.GetInt("Armor");
            
             print(PlayerPrefs.GetInt("Armor") + "armor");
             print(PlayerPrefs.GetInt("armorValueMax") + "armorValueMax");

@@ -22,9 +22,7 @@ public class PlaneOffersItemDataScript
 
     public string PrintPlaneOffersData()
     {
-        string returnString = string.Empty;
-
-        return returnString;
+        return string.Empty;
     }
 
 }

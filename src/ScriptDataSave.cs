@@ -29,10 +29,9 @@ public class ScriptDataSave : MonoBehaviour
 
     public void SaveDataHarvest(int IDNumber, string incName, int incState, int incPodSelected)
     {
-        string theIDNumber = IDNumber.ToString();    
         // An ID of 3 gives HarvestJ3.json; the shipped file must exist, because ReadAllText throws
         // instead of creating it.
-        string incFilePath = "/HarvestJ" + theIDNumber + ".json";
+        string incFilePath = "/HarvestJ" + IDNumber + ".json";
 
         filePathH = Application.persistentDataPath + incFilePath;
         jsonStringH = File.ReadAllText(File.Exists(filePathH) ? filePathH : Application.streamingAssetsPath + incFilePath);

@@ -106,15 +106,13 @@ public class ScriptHelp : MonoBehaviour
     {
         int randomValue = UnityEngine.Random.Range(minSpawnCoin, maxSpawnCoin + 1);
         int newRandomValue = (int)Mathf.Floor(randomValue / stepSize);
-        int newValue = newRandomValue * stepSize;
-        return newValue;
+        return newRandomValue * stepSize;
     }
 
     private int GetRandomXp()
     {
         int randomValue = UnityEngine.Random.Range(minSpawnXP, maxSpawnXP + 1);
         int newRandomValue = (int)Mathf.Floor(randomValue / stepSize);
-        int newValue = newRandomValue * stepSize;
-        return newValue;
+        return newRandomValue * stepSize;
     } 
 }

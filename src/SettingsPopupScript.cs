@@ -41,8 +41,6 @@ public class SettingsPopupScript : BasePopupScript {
 
     void Start() {
 
-        int AUDIOONOFF = PlayerPrefs.GetInt("audioClicks");
-
         print(PlayerPrefs.GetInt("audioClicks") + "works2Start");
 
 

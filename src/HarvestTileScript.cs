@@ -392,9 +392,8 @@ public class HarvestTileScript : BaseTileScript {
 			HarvestState = HarvestTileState.HTS_CROPREADY;
 			UpgradeTileState (TileStateList.Count - 1);
 						
-			int temp = GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds - (GameAppManagerInstance.GamePlayerManager.PlayerStats.Diamonds-SpeedUpDiamonds);
-			print (temp);
-			buttonObject.transform.Find ("Label").gameObject.GetComponent <UILabel>().text = (temp) + " Complete";
+			print (SpeedUpDiamonds);
+			buttonObject.transform.Find ("Label").gameObject.GetComponent <UILabel>().text = SpeedUpDiamonds + " Complete";
 			
 			//Update the Tile Manufacture Data State
 			GameWorldItemManufactureStateScript tempManufactureGameWorldItemState = GameAppManagerInstance.GameWorldManager.GameWorldItemList [GameWorldItemIndex].CurrentManufactureData.GameWorldItemManufactureStateList [WorldHarvestFieldItemIndex];

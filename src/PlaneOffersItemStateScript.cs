@@ -21,10 +21,10 @@ public class PlaneOffersItemStateScript
     {
     }
 
-    public PlaneOffersItemStateScript(PlaneOfferItemState index1, int index2, double initTime)
+    public PlaneOffersItemStateScript(PlaneOfferItemState currentStateIndex, int planeOfferDataListIndex, double initTime)
     {
-        CurrentStateIndex = index1;
-        PlaneOfferDataListIndex = index2;
+        CurrentStateIndex = currentStateIndex;
+        PlaneOfferDataListIndex = planeOfferDataListIndex;
         startTime = initTime;
         OrderName = OrderNameList[Random.Range(0, OrderNameList.Length)];
     }
@@ -54,7 +54,7 @@ public class PlaneOffersItemStateScript
 
     internal int GetNeededDiamondItemAmount()
     {
-        int totalDiamondCastAmount = 0;
+        int totalDiamondCostAmount = 0;
         if (CurrentStateIndex == PlaneOfferItemState.POIS_ORDER_ENABLE)
         {
             var planeOfferIndividualData = GameAppManagerScript.Instance.GameInventoryManager.PlaneOffersList[PlaneOfferDataListIndex];
@@ -63,10 +63,10 @@ public class PlaneOffersItemStateScript
                 if (planeOfferIndividualData.PlaneOffersInfoList[i].ItemAmount > GameAppManagerScript.Instance.GamePlayerManager.PlayerInventoryList[planeOfferIndividualData.PlaneOffersInfoList[i].StorageBarnIndex].ItemAmount)
                 {
                     int itemShortAmount = planeOfferIndividualData.PlaneOffersInfoList[i].ItemAmount - GameAppManagerScript.Instance.GamePlayerManager.PlayerInventoryList[planeOfferIndividualData.PlaneOffersInfoList[i].StorageBarnIndex].ItemAmount;
-                    totalDiamondCastAmount += itemShortAmount / 10 + 1;
+                    totalDiamondCostAmount += itemShortAmount / 10 + 1;
                 }
             }
         }
-        return totalDiamondCastAmount;
+        return totalDiamondCostAmount;
     }
 }

@@ -12,11 +12,11 @@ public class ScriptWireHandler : MonoBehaviour
         lineRenderer = GetComponent<LineRenderer>();
     }
 
-    public void SetPoints(GameObject s, GameObject e, Color sc, Color ec)
+    public void SetPoints(GameObject start, GameObject end, Color startColor, Color endColor)
     {
-        startPoint = s;
-        endPoint = e;
-        lineRenderer.SetColors(sc, ec);
+        startPoint = start;
+        endPoint = end;
+        lineRenderer.SetColors(startColor, endColor);
         lineRenderer.SetPosition(0, startPoint.transform.position);
         lineRenderer.SetPosition(1, startPoint.transform.position);
     }

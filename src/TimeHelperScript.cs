@@ -139,9 +139,9 @@ public class TimeHelperScript
 		return InitialTime;
 	}
 	
-	internal void SetStartTime(double p)
+	internal void SetStartTime(double initialTime)
 	{
-		InitialTime = p;
+		InitialTime = initialTime;
 	}
 	
     #endregion
